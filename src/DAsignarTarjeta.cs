@@ -14,7 +14,6 @@ using System.Net.Sockets;
 using PGNucleo.BaseDatos;
 using PAComun;
 using Modulo_Contratas;
-using Modulo_GestionVisitas.Informes;
 using LeerCodigoRFIDTarjeta = Modulo_GestionRecursos.Modulo_GestionRecursos.LeerCodigoRFIDTarjeta;
 
 

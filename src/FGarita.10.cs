@@ -1,7 +1,6 @@
 using BD;
 using Modulo_Contratas;
 using Modulo_GestionRecursos;
-using Modulo_GestionVisitas.Informes;
 using PAComun;
 using PAComun.Acciones;
 using PAComun.EnviosEmail;
@@ -36,7 +35,6 @@ namespace Modulo_GestionVisitas
             public bool AltaBajaTarjetas { get; set; }
             public int IDPuestoSeguridad { get; set; }
         }
-        private List<Lector> _Lectores;
         /// <summary>
         /// One person or vehicle currently inside, tagged by kind and by the gate that let it in.
         /// </summary>

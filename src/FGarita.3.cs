@@ -5,7 +5,6 @@ using PAComun.ConfiguracionRecursosXML;
 using PGNucleo;
 using PGNucleo.ContenedorCliente;
 using PGNucleo.Drivers.ACU_Comunes;
-using PGNucleo.PGVentana;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -8,7 +8,7 @@ using PGNucleo;
 using ComponentFactory.Krypton.Toolkit;
 using System.Linq;
 
-namespace ControlesVisitas
+namespace Modulo_GestionVisitas.ControlesVisitas
 {
     public class ControlVisitaPersona : UserControl
     {

@@ -14,7 +14,7 @@ using PGNucleo.ArbolGenerico;
 using PGNucleo.Controles;
 using PGNucleo.SCN;
 
-namespace ControlesVisitas
+namespace Modulo_GestionVisitas.ControlesVisitas
 {
 	public class FSeleccion_Accesos : PGVentana
 	{

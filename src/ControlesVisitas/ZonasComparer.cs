@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using BD;
 
-namespace ControlesVisitas
+namespace Modulo_GestionVisitas.ControlesVisitas
 {
     /// <summary>
     /// Compares zones by ID alone, so two PLA_Zona instances loaded from different contexts count
