@@ -53,6 +53,23 @@ namespace Modulo_GestionVisitas
                     return;
                 }
 
+                // Usuario y contraseña se piden en un diálogo y se guardan como el PGT_Usuario del contacto
+                PGT_Usuario usuario = BDPersona.CLI_Contacto.PGT_Usuario;
+                GestorClase gestor = new GestorClase();
+                gestor.Configuracion.Add(new GestorClase.CampoTexto("Usuario", "Usuario", "", true) { Valor = usuario == null ? "" : usuario.Nombre });
+                gestor.Configuracion.Add(new GestorClase.CampoTexto("Contraseña", "Password", "", true) { Valor = "" });
+                PGDialogoModal dialogo = new PGDialogoModal();
+                if (dialogo.Mostrar("Acceso web de " + BDPersona.NombreCompleto, "", gestor))
+                {
+                    gestor.LeerDatosDeControles();
+                    if (usuario == null)
+                        BDPersona.CLI_Contacto.PGT_Usuario = usuario = new PGT_Usuario();
+                    usuario.Nombre = gestor["Usuario"].Valor.ToString().Trim();
+                    usuario.Password = gestor["Password"].Valor.ToString();
+                    BD.SubmitChanges();
+                    PGMessageBox.Informar("La información de acceso vía Web ha sido guardada correctamente");
+                }
+                dialogo.Dispose();
             }
 
         }

@@ -54,7 +54,7 @@ namespace Modulo_GestionVisitas
                     BD.SubmitChanges();
 
                     PAComun.Clases.ModuloGestionVisitas.PGEvento_ActualizacionVisita ActualizacionVisitaEvent = new PAComun.Clases.ModuloGestionVisitas.PGEvento_ActualizacionVisita();
-                    if (idEntidad.Value == 0)
+                    if (idEntidad.Value != 0)
                         ActualizacionVisitaEvent.AccionRealizada = PAComun.Clases.ModuloGestionVisitas.PGEvento_ActualizacionVisita.Accion.Edicion;
                     else
                         ActualizacionVisitaEvent.AccionRealizada = PAComun.Clases.ModuloGestionVisitas.PGEvento_ActualizacionVisita.Accion.Creacion;

@@ -895,7 +895,7 @@ namespace Modulo_GestionVisitas
 
                 control.ActualizarTarjeta();
 
-                Utils.CreaTarjeta(pt, MiEntidad.BDVisita.PAC_Persona,MiEntidad.DC);
+                Utils.CreaTarjeta(pt, control.BDVisitaPersona.PAC_Persona,MiEntidad.DC);
             }
         }
 

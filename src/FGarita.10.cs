@@ -2,9 +2,6 @@ using BD;
 using Modulo_Contratas;
 using Modulo_GestionRecursos;
 using PAComun;
-using PAComun.Acciones;
-using PAComun.EnviosEmail;
-using PAComun.Utilidades;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -15,7 +12,6 @@ using System.Net.NetworkInformation;
 using System.Windows.Forms;
 using PGNucleo;
 using PGNucleo.Clases;
-using PGNucleo.EstructurasDatos;
 using PGNucleo.Properties;
 using Action = System.Action;
 
@@ -40,7 +36,7 @@ namespace Modulo_GestionVisitas
         /// </summary>
         public class EnInterior
         {
-            public enum TipoEnInterior { Visita, Vehiculo, EmpleadoExterno }
+            public enum TipoEnInterior { Visita, Vehiculo, EmpleadoExterno, EmpleadoPropio }
             public int ID { get; set; }
             public String Documento { get; set; }
             public String Nombre { get; set; }
@@ -56,8 +52,8 @@ namespace Modulo_GestionVisitas
         static Bitmap _ImagenVisitaFueraConTarjeta = PAComun.Properties.Resources.Presencia_Fichaje;
         static Bitmap _ImagenVisitaDentro = Resources.okMini;
         static Bitmap _ImagenVisitaFinalizada = Resources.Exit2;
-        static Bitmap _ImagenDocError = Resources.Error;
-        static Bitmap _ImagenDocCorrecto = Resources.okMini;
+        Bitmap _ImagenDocError = Resources.Error;
+        Bitmap _ImagenDocCorrecto = Resources.okMini;
         static Bitmap _ImagenVisitaWarning = Resources.warnMini;
 
         /// <summary>

@@ -3,8 +3,6 @@ using Eventos;
 using PAComun.Clases.ModuloGestionVisitas;
 using PAComun.ConfiguracionRecursosXML;
 using PGNucleo;
-using PGNucleo.ContenedorCliente;
-using PGNucleo.Drivers.ACU_Comunes;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -124,6 +122,7 @@ namespace Modulo_GestionVisitas
 
         private void CargarListaLectores(BDDataContext dc)
         {
+            _Lectores.Clear();
             ContenedorCliente.ComenzarProgresoAccion(Properties.Resources.Apartado_Garitas_CargandoLectores);
             // Only reader links touching zone -2 are loaded; a link whose origin is -2 is an entry
             // reader and any other is taken as an exit reader.

@@ -126,7 +126,7 @@ namespace Modulo_GestionVisitas
         /// visit. Any other value, including 0, shows the match count and keeps the detail panel
         /// hidden.
         /// </summary>
-        private void ActualizarInterfazVisitas(VIS_Visita visita, int coincidencias, bool forzarEntrada, bool forzarSalida)
+        private void ActualizarInterfazVisitas(VIS_Visita visita, int coincidencias, bool forzarEntrada = false, bool forzarSalida = false)
         {
             switch (coincidencias)
             {
@@ -286,7 +286,7 @@ namespace Modulo_GestionVisitas
         /// Asignar shows whenever the visit is not finished. Finalizar shows only once it has
         /// started. A finished visit hides every button, whatever entrar and salir say.
         /// </summary>
-        private void ActualizarEstadoVisitante(DataGridViewRow row, Bitmap bmp, bool visita_finalizada, bool visita_iniciada, bool entrar, bool salir)
+        private void ActualizarEstadoVisitante(DataGridViewRow row, Bitmap bmp, bool visita_finalizada, bool visita_iniciada, bool entrar, bool salir = false)
         {
             row.Cells[Col_Estado.Name].Value = PGUtilidades.GenerarBitmapDeImagen(bmp, new Size(25, 25));
 

@@ -13,14 +13,10 @@ using PGNucleo.Clases.Areas;
 using System.Linq.Expressions;
 using BD;
 using Eventos;
-using PGNucleo.CusControls.GridBooleanoColumn;
 using Modulo_GestionRecursos;
 using PAComun;
 using PAComun.Clases;
 using PAComun.Clases.Recursos;
-using PGNucleo.GridControlAvanzado;
-using PGNucleo.CusControls.Grid;
-using PGNucleo.Clases.Impresion;
 using System.Drawing.Text;
 
 namespace Modulo_GestionVisitas

@@ -380,7 +380,7 @@ namespace Modulo_GestionVisitas
             // assumed to be an RFID device.
             if (empleado.PAC_Persona.REC_Recursos.Any(x => x.IDTipoRecurso == -2))
             {
-                this._LTarjetaEmpleado.Text = (empleado.PAC_Persona.REC_Recursos.First(x => x.IDTipoRecurso == -2).LeerConfiguracion() as ConfiguracionRecursosXML.Dispositivo_RFID).CodigoRFID;
+                this._LTarjetaEmpleado.Text = (empleado.PAC_Persona.REC_Recursos.First(x => x.IDTipoRecurso == -2).LeerConfiguracion() as PAComun.ConfiguracionRecursosXML.Dispositivo_RFID).CodigoRFID;
             }
             else
             {

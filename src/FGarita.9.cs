@@ -10,12 +10,9 @@ using System.Windows.Forms;
 using BD;
 using PAComun;
 using PGNucleo.Controles;
-using PGNucleo.TimerGestion;
-using PGNucleo.ExcepcionesNormales;
 using Modulo_GestionRecursos;
 using ComponentFactory.Krypton.Toolkit;
 using Modulo_Contratas;
-using PGNucleo.PGBuscador;
 using PGNucleo;
 
 namespace Modulo_GestionVisitas
