@@ -18,9 +18,9 @@ namespace Modulo_GestionVisitas
     public class Accion_GestionConductorVehiculo: PGAccionApartado
     {
         public override int IDApartado => 14002;
-        public override string Grupo => Modulo_GestionVisitas.Properties.Resources.Acciones_Apartado_ConductorDelVehiculo;
-        public override string Nombre => Modulo_GestionVisitas.Properties.Resources.Acciones_Apartado_AsignarConductor;
-        public override string Descripcion => Modulo_GestionVisitas.Properties.Resources.Acciones_Apartado_AsignaODesasignaUnConductorAlVehiculoSeleccion_Etc;
+        public override string Grupo => global::Modulo_GestionVisitas.Properties.Resources.Acciones_Apartado_ConductorDelVehiculo;
+        public override string Nombre => global::Modulo_GestionVisitas.Properties.Resources.Acciones_Apartado_AsignarConductor;
+        public override string Descripcion => global::Modulo_GestionVisitas.Properties.Resources.Acciones_Apartado_AsignaODesasignaUnConductorAlVehiculoSeleccion_Etc;
         public override Image Imagen => ContenedorCliente.CrearIconoCompuesto(PAComun.Properties.Resources.Apartado_Contactos, PGTipoIcono.A_añadir, new Size(32, 32));
         public override bool RequiereIDEntidad => true;
 

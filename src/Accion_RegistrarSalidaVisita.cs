@@ -17,9 +17,9 @@ namespace Modulo_GestionVisitas
     public class Accion_RegistrarSalidaVisita : PGAccionApartado
     {
         public override int IDApartado => 14001;
-        public override string Grupo => Modulo_GestionVisitas.Properties.Resources.Modulo_GestionVisitas_Salida;
-        public override string Nombre => Modulo_GestionVisitas.Properties.Resources.Acciones_Apartado_RegistrarSalida;
-        public override string Descripcion => Modulo_GestionVisitas.Properties.Resources.Acciones_Apartado_MarcaElFinDeLaVisita;
+        public override string Grupo => global::Modulo_GestionVisitas.Properties.Resources.Modulo_GestionVisitas_Salida;
+        public override string Nombre => global::Modulo_GestionVisitas.Properties.Resources.Acciones_Apartado_RegistrarSalida;
+        public override string Descripcion => global::Modulo_GestionVisitas.Properties.Resources.Acciones_Apartado_MarcaElFinDeLaVisita;
         public override Image Imagen => ContenedorCliente.CrearIconoCompuesto(PAComun.Properties.Resources.Apartado_Visitas, PGTipoIcono.Card_id, new Size(32, 32));
         public override bool RequiereIDEntidad => true;
 

@@ -77,7 +77,7 @@ namespace Modulo_GestionVisitas.ControlesVisitas
                 // Text typed but no matching person means an unknown document.
                 if (_ENIF.Text != "" && _BDVisitaPersona.PAC_Persona == null)
 
-                    return Modulo_GestionVisitas.Properties.Resources.ControlVisitaPersona_PersonaDesconocidaIntroduzcaSuInformacionOElim_Etc;
+                    return global::Modulo_GestionVisitas.Properties.Resources.ControlVisitaPersona_PersonaDesconocidaIntroduzcaSuInformacionOElim_Etc;
                 if (_CBPerfil.SelectedItem == null)
                     return "Es obligatorio asignar un perfil de accesos a la visita";
                 if (_CBCaducidad.SelectedItem == null)
@@ -136,7 +136,7 @@ namespace Modulo_GestionVisitas.ControlesVisitas
             _ValoresValidez = new List<ParCombo>()
             {
                 new ParCombo ("Hasta entregar tarjeta", ValidezHastaEntregarTarjeta),
-                new ParCombo (Modulo_GestionVisitas.Properties.Resources.ControlVisitaPersona_HastaLaSalida, ValidezHastaSalida),
+                new ParCombo (global::Modulo_GestionVisitas.Properties.Resources.ControlVisitaPersona_HastaLaSalida, ValidezHastaSalida),
                 new ParCombo ("Hasta la fecha", ValidezHastaFecha),
             };
             _CBCaducidad.DisplayMember = "Texto";
@@ -200,7 +200,7 @@ namespace Modulo_GestionVisitas.ControlesVisitas
             else
             {
                 _BNuevo.Visible = true;
-                _BNuevo.Text = Modulo_GestionVisitas.Properties.Resources.ControlVisitaPersona_DesconocidoPulseParaAnadir;
+                _BNuevo.Text = global::Modulo_GestionVisitas.Properties.Resources.ControlVisitaPersona_DesconocidoPulseParaAnadir;
             }
             // A 1x1 bitmap hides the warning icon, and a null Tag stops its tooltip.
             _IWarning.Image = PGNucleo.PGUtilidades.GenerarBitmapDeImagen(_ImagenWarning, new Size(1, 1));

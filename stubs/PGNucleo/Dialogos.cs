@@ -106,12 +106,12 @@ namespace PGNucleo
             // them: it is enabled again as long as this is the topmost dialog.
             EventHandler reactivar = (s, e) => { if (IsHandleCreated) BeginInvoke(new Action(ReactivarContenido)); };
             control.EnabledChanged += reactivar;
+            PGFContenedorCliente contenedor = PGFContenedorCliente.IContenedorCliente;
+            Form propietario = (Form)_Abiertos.LastOrDefault() ?? (contenedor != null && contenedor.Visible && !contenedor.IsDisposed ? contenedor : null);
             _Abiertos.Add(this);
             try
             {
-                PGFContenedorCliente contenedor = PGFContenedorCliente.IContenedorCliente;
-                DialogResult resultado = contenedor != null && contenedor.Visible && !contenedor.IsDisposed ? ShowDialog(contenedor) : ShowDialog();
-                return resultado == DialogResult.OK;
+                return (propietario == null ? ShowDialog() : ShowDialog(propietario)) == DialogResult.OK;
             }
             finally
             {

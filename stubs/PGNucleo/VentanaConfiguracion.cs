@@ -27,7 +27,7 @@ namespace PGNucleo
     public class PGVentanaConfiguracion : PGVentanaCliente
     {
         private readonly ToolStrip _Barra = new ToolStrip { Dock = DockStyle.Top, GripStyle = ToolStripGripStyle.Hidden };
-        private readonly ToolStripLabel _Estado = new ToolStripLabel { ForeColor = Color.DarkRed };
+        private readonly ToolStripLabel _Estado = new ToolStripLabel();
 
         public PGVentanaConfiguracion()
         {
@@ -55,6 +55,7 @@ namespace PGNucleo
         public bool GuardarCambios()
         {
             _Estado.Text = "";
+            _Estado.ForeColor = Color.DarkRed;
             if (!ValidarVentana())
             {
                 _Estado.Text = string.Join("; ", Errores);
@@ -72,6 +73,7 @@ namespace PGNucleo
                 _Estado.Text = excepcion.Message;
                 return false;
             }
+            _Estado.ForeColor = Color.DarkGreen;
             _Estado.Text = "Guardado";
             return true;
         }
@@ -95,6 +97,7 @@ namespace PGNucleo
             catch (Exception excepcion)
             {
                 PGLog.LogError("Cargar " + GetType().Name, excepcion);
+                _Estado.ForeColor = Color.DarkRed;
                 _Estado.Text = excepcion.Message;
             }
         }

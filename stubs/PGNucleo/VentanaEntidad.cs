@@ -68,7 +68,7 @@ namespace PGNucleo
         private readonly ToolStripButton _BGuardar = new ToolStripButton("Guardar");
         private readonly ToolStripButton _BEliminar = new ToolStripButton("Eliminar");
         private readonly ToolStripButton _BVolver = new ToolStripButton("Volver a la lista");
-        private readonly ToolStripLabel _Estado = new ToolStripLabel { ForeColor = Color.DarkRed };
+        private readonly ToolStripLabel _Estado = new ToolStripLabel();
         private readonly PGListaResultados _Lista = new PGListaResultados { Dock = DockStyle.Fill, Visible = false };
         private bool _ModoLista = true;
 
@@ -161,6 +161,7 @@ namespace PGNucleo
         public bool GuardarCambios()
         {
             _Estado.Text = "";
+            _Estado.ForeColor = Color.DarkRed;
             if (!ValidarVentana())
             {
                 _Estado.Text = string.Join("; ", Errores);
@@ -179,6 +180,7 @@ namespace PGNucleo
                 return false;
             }
             Actualizar();
+            _Estado.ForeColor = Color.DarkGreen;
             _Estado.Text = "Guardado";
             return true;
         }
@@ -267,6 +269,7 @@ namespace PGNucleo
         private void Ejecutar(Action accion)
         {
             _Estado.Text = "";
+            _Estado.ForeColor = Color.DarkRed;
             try
             {
                 accion();

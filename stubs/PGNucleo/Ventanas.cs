@@ -205,9 +205,14 @@ namespace PGNucleo
         }
     }
 
-    /// <summary>Panel of a window category (and the window's background panel).</summary>
+    /// <summary>Panel of a window category (and the window's background panel); it scrolls when its controls do not fit.</summary>
     public class PGPanelCategoria : Panel, ISupportInitialize
     {
+        public PGPanelCategoria()
+        {
+            AutoScroll = true;
+        }
+
         public void BeginInit() => SuspendLayout();
         public void EndInit() => ResumeLayout(false);
     }
