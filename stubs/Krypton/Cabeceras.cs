@@ -169,6 +169,13 @@ namespace ComponentFactory.Krypton.Toolkit
         // Initialisation brackets of the designer; the group has nothing to defer.
         public void BeginInit() { }
         public void EndInit() { }
+
+        // Mono does not lay out the docked Panel of a group sized while its layout was suspended.
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            PerformLayout();
+        }
     }
 
     /// <summary>
