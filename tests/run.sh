@@ -5,7 +5,7 @@ set -uo pipefail
 cd "$(dirname "$0")/.."
 export VISITAS_BD="${VISITAS_BD_PRUEBAS:-Host=localhost;Port=5432;Username=visitas;Password=visitas;Database=visitas_pruebas}"
 export MONO_IOMAP=all
-bash stubs/sql/crear_bd.sh --nueva visitas_pruebas || exit 1
+bash stubs/sql/arrancar_postgresql.sh && bash stubs/sql/crear_bd.sh --nueva visitas_pruebas >/dev/null || exit 1
 dotnet build Modulo_GestionVisitas.slnx -c Debug -v q -nologo || exit 1
 runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe)
 out=$(mktemp)
