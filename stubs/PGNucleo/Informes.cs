@@ -122,6 +122,8 @@ namespace PGNucleo
                         visible.ImportRow(fila);
             }
             _Rejilla.DataSource = visible;
+            // Mono leaves bound columns at their header width; size them to the rows shown.
+            _Rejilla.AutoResizeColumns(DataGridViewAutoSizeColumnsMode.AllCells);
             _Estado.Text = visible.Rows.Count + " de " + _Tabla.Rows.Count + " elementos";
         }
 

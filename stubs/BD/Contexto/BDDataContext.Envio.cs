@@ -196,7 +196,8 @@ namespace BD
                     EntidadBD e = pendientes.Pop();
                     grupo.Add(e);
                     anclado |= _InsercionesPedidas.Contains(e) || ReferenciadaPorSeguida(e);
-                    foreach (EntidadBD vecina in Vecinas(e))
+                    // Pushed in reverse, so a set's new members are inserted in the order they were added.
+                    foreach (EntidadBD vecina in Vecinas(e).Reverse())
                     {
                         if (vecina.Contexto == this)
                             anclado = true;
