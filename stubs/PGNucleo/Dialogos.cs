@@ -99,8 +99,9 @@ namespace PGNucleo
             control.Dock = DockStyle.Fill;
             _Contenido.Controls.Add(control);
             control.Visible = true;
+            // Visible reads false until the dialog is shown, so the texts decide whether their rows count.
             ClientSize = new Size(Math.Max(tamano.Width + 8, 380),
-                tamano.Height + 8 + _Pie.Height + (_Titulo.Visible ? _Titulo.Height : 0) + (_Descripcion.Visible ? _Descripcion.Height : 0));
+                tamano.Height + 8 + _Pie.Height + (string.IsNullOrEmpty(titulo) ? 0 : _Titulo.Height) + (string.IsNullOrEmpty(descripcion) ? 0 : _Descripcion.Height));
 
             // While the dialog runs, other forms are disabled, and a form shown as content is one of
             // them: it is enabled again as long as this is the topmost dialog.

@@ -104,7 +104,7 @@ CREATE TABLE VIS_Vehiculo (
 
 CREATE TABLE VIS_HistoricoConductor (
     ID          serial PRIMARY KEY,
-    IDVehiculo  int NOT NULL REFERENCES VIS_Vehiculo (ID),
+    IDVehiculo  int NOT NULL REFERENCES VIS_Vehiculo (ID) ON DELETE CASCADE,
     IDPersona   int REFERENCES PAC_Persona (ID),     -- null: the driver was removed
     Fecha       timestamp NOT NULL
 );
@@ -126,7 +126,7 @@ CREATE TABLE REC_Recurso (
     Configuracion   text,              -- the resource's settings, as XML
     IDTipoRecurso   int NOT NULL REFERENCES REC_TipoRecurso (ID),
     IDPersona       int REFERENCES PAC_Persona (ID),
-    IDVehiculo      int REFERENCES VIS_Vehiculo (ID),
+    IDVehiculo      int REFERENCES VIS_Vehiculo (ID) ON DELETE SET NULL,   -- a deleted vehicle frees its UCR/TAG
     IDZona          int REFERENCES PLA_Zona (ID),
     IDRecursoPadre  int REFERENCES REC_Recurso (ID)
 );
@@ -135,7 +135,7 @@ CREATE TABLE REC_HistoricoAsignacionRecurso (
     ID          serial PRIMARY KEY,
     IDRecurso   int NOT NULL REFERENCES REC_Recurso (ID),
     IDPersona   int REFERENCES PAC_Persona (ID),
-    IDVehiculo  int REFERENCES VIS_Vehiculo (ID),
+    IDVehiculo  int REFERENCES VIS_Vehiculo (ID) ON DELETE CASCADE,
     Fecha       timestamp NOT NULL,            -- given
     FechaFin    timestamp                      -- taken back
 );
@@ -247,7 +247,7 @@ CREATE TABLE VIS_Visita (
     Observaciones         text,
     IDPersonaContacto     int REFERENCES PAC_Persona (ID),
     IDPersonalSupervisor  int REFERENCES PAC_Persona (ID),
-    IDVehiculo            int REFERENCES VIS_Vehiculo (ID)
+    IDVehiculo            int REFERENCES VIS_Vehiculo (ID) ON DELETE SET NULL   -- the visit outlives a deleted vehicle
 );
 
 CREATE FUNCTION VIS_Visita_Codigo() RETURNS trigger LANGUAGE plpgsql AS $$
