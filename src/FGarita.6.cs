@@ -233,9 +233,14 @@ namespace Modulo_GestionVisitas
 			if (_DGVVisitantes.Columns[e.ColumnIndex].Name == Col_Asignar.Name)
 			{
 				_VentanaAsignarTarjeta = new FLeerTarjeta();
-				if (_VentanaAsignarTarjeta.ShowDialog() == DialogResult.OK)
+				bool leida = _VentanaAsignarTarjeta.ShowDialog() == DialogResult.OK;
+				string Token = _VentanaAsignarTarjeta.Codigo.Trim();
+				// The field is cleared before the early return below, so no other handler (a later
+				// read at the issue desk) uses a reader window that has already been disposed.
+				_VentanaAsignarTarjeta.Dispose();
+				_VentanaAsignarTarjeta = null;
+				if (leida)
 				{
-					string Token = _VentanaAsignarTarjeta.Codigo.Trim();
 					using (BDDataContext dc = new BDDataContext())
 					{
 						dc.MostrarLog = true;
@@ -275,10 +280,6 @@ namespace Modulo_GestionVisitas
 						}
 					}
 				}
-				// The field is cleared so no other handler uses a reader window that has already
-				// been disposed.
-				_VentanaAsignarTarjeta.Dispose();
-				_VentanaAsignarTarjeta = null;
 			}
 			else if (_DGVVisitantes.Columns[e.ColumnIndex].Name == Col_Entrar.Name)
 			{

@@ -160,11 +160,16 @@ namespace Modulo_GestionVisitas
         private void _BAsignarTarjeta_Click(object sender, EventArgs e)
         {
             _VentanaAsignarTarjeta = new FLeerTarjeta();
-            if (_VentanaAsignarTarjeta.ShowDialog() == DialogResult.OK)
+            bool leida = _VentanaAsignarTarjeta.ShowDialog() == DialogResult.OK;
+            string codigo = _VentanaAsignarTarjeta.Codigo.Trim();
+            // The window is let go before the early returns below, so that later reads at the
+            // issue desk are not sent to it.
+            _VentanaAsignarTarjeta.Dispose();
+            _VentanaAsignarTarjeta = null;
+            if (leida)
             {
                 using (BDDataContext db = new BDDataContext())
                 {
-                    string codigo = _VentanaAsignarTarjeta.Codigo.Trim();
                     CTT_Entidad entidad = db.CTT_Entidads.FirstOrDefault(x => x.ID == _IDEntidadMostrada);
                     // Cards are only assigned to contractor employees. Any other entity type
                     // closes the dialog without changes.
@@ -201,8 +206,6 @@ namespace Modulo_GestionVisitas
                     }
                 }
             }
-            _VentanaAsignarTarjeta.Dispose();
-            _VentanaAsignarTarjeta = null;
         }
 
         private void _BRetirarTarjeta_Click(object sender, EventArgs e)

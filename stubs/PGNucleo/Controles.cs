@@ -153,6 +153,27 @@ namespace PGNucleo.Controles
             if (!_SuspenderRepintado)
                 base.OnPaint(e);
         }
+
+        protected override DataGridViewRowCollection CreateRowsInstance() => new FilasEnlazadas(this);
+
+        /// <summary>
+        /// Removing a row of a grid bound to a list that allows it removes the bound item, as the
+        /// WinForms grid does (Mono's drops only the grid row and leaves the list as it was).
+        /// </summary>
+        private class FilasEnlazadas : DataGridViewRowCollection
+        {
+            public FilasEnlazadas(DataGridView rejilla) : base(rejilla)
+            {
+            }
+
+            public override void RemoveAt(int index)
+            {
+                if (DataGridView.DataSource is System.ComponentModel.IBindingList lista && lista.AllowRemove)
+                    lista.RemoveAt(index);
+                else
+                    base.RemoveAt(index);
+            }
+        }
     }
 
     /// <summary>A two-line cell value: a title and a description.</summary>
