@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Linq;
 using System.Windows.Forms;
 using PGNucleo;
@@ -44,6 +45,20 @@ namespace Modulo_GestionVisitas.Tests
             if (boton == null)
                 return false;
             boton.PerformClick();
+            return true;
+        }
+
+        /// <summary>Runs the message loop until the condition holds (at most the given time).</summary>
+        public static bool Esperar(Func<bool> condicion, int milisegundos = 5000)
+        {
+            var reloj = Stopwatch.StartNew();
+            while (!condicion())
+            {
+                if (reloj.ElapsedMilliseconds > milisegundos)
+                    return false;
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
             return true;
         }
 

@@ -15,6 +15,8 @@ using static Modulo_GestionVisitas.Tests.Garita;
 using Accion = PAComun.Clases.ModuloGestionVisitas.PGEvento_ActualizacionVisita.Accion;
 using ActualizacionVisita = PAComun.Clases.ModuloGestionVisitas.PGEvento_ActualizacionVisita;
 
+using static Modulo_GestionVisitas.Tests.Anfitrion;
+
 namespace Modulo_GestionVisitas.Tests
 {
     /// <summary>Data and user steps for the gate (section 14005) and configuration (14006) tests.</summary>
@@ -22,18 +24,6 @@ namespace Modulo_GestionVisitas.Tests
     {
         public const string TornoEntrada = "NX0120-0001", TornoSalida = "NX0120-0002", MesaEntrega = "NX0120-0003", MesaDevolucion = "NX0120-0004";
 
-        public static bool Esperar(Func<bool> condicion, int milisegundos = 5000)
-        {
-            var reloj = Stopwatch.StartNew();
-            while (!condicion())
-            {
-                if (reloj.ElapsedMilliseconds > milisegundos)
-                    return false;
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(10);
-            }
-            return true;
-        }
 
         public static string Unico() => Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
 

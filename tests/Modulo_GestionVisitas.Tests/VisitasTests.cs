@@ -12,24 +12,13 @@ using PAComun.Clases.ModuloGestionVisitas;
 using PGNucleo;
 using Xunit;
 
+using static Modulo_GestionVisitas.Tests.Anfitrion;
+
 namespace Modulo_GestionVisitas.Tests
 {
     /// <summary>What the user does on the visit, vehicle and contact windows, for these tests.</summary>
     internal static class Usuario
     {
-        /// <summary>Runs the message loop until the condition holds (at most the given time).</summary>
-        public static bool Esperar(Func<bool> condicion, int milisegundos = 5000)
-        {
-            var reloj = Stopwatch.StartNew();
-            while (!condicion())
-            {
-                if (reloj.ElapsedMilliseconds > milisegundos)
-                    return false;
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(10);
-            }
-            return true;
-        }
 
         public static string Documento() => "T" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
 
@@ -261,7 +250,7 @@ namespace Modulo_GestionVisitas.Tests
                 Usuario.Visitante(Usuario.NuevaFila(v), conductor.Documento);
                 Anfitrion.Campo<TextBox>(v, "_EMatricula").Text = matricula;
                 var registrar = Anfitrion.Campo<Button>(v, "_BRegistrarVehiculo");
-                Assert.True(Usuario.Esperar(() => registrar.Visible));
+                Assert.True(Anfitrion.Esperar(() => registrar.Visible));
                 a.AlAbrirse(f =>
                 {
                     GestorClase ficha = Anfitrion.Todos<GestorClase>(f).FirstOrDefault();
@@ -389,7 +378,7 @@ namespace Modulo_GestionVisitas.Tests
                 Usuario.Visitante(Usuario.NuevaFila(v), segunda.Documento);
                 Anfitrion.Campo<TextBox>(v, "_EMatricula").Text = matricula;
                 var conductores = Anfitrion.Campo<ComboBox>(v, "_CBConductor");
-                Assert.True(Usuario.Esperar(() => conductores.Visible));
+                Assert.True(Anfitrion.Esperar(() => conductores.Visible));
                 conductores.SelectedIndex = 0;
                 Assert.True(v.GuardarCambios(), v.MensajeEstado);
                 using (var dc = new BDDataContext())
@@ -442,7 +431,7 @@ namespace Modulo_GestionVisitas.Tests
                 // A vehicle whose driver is not among the visitors.
                 Usuario.Visitante(Usuario.Filas(v)[1], "");
                 Anfitrion.Campo<TextBox>(v, "_EMatricula").Text = matricula;
-                Assert.True(Usuario.Esperar(() => Anfitrion.Campo<ComboBox>(v, "_CBConductor").Visible));
+                Assert.True(Anfitrion.Esperar(() => Anfitrion.Campo<ComboBox>(v, "_CBConductor").Visible));
                 Assert.False(v.GuardarCambios());
                 Assert.Contains("conductor", v.Errores.Single());
                 using (var dc = new BDDataContext())
