@@ -52,31 +52,13 @@ namespace PGNucleo
         /// The Guardar button: ValidarVentana, LeerDatosDeControles, Validar, Guardar. On failure the
         /// reason is shown on the tool bar and false returned.
         /// </summary>
-        public bool GuardarCambios()
+        public bool GuardarCambios() => GuardarMostrandoEstado(_Estado, () =>
         {
-            _Estado.Text = "";
-            _Estado.ForeColor = Color.DarkRed;
-            if (!ValidarVentana())
-            {
-                _Estado.Text = string.Join("; ", Errores);
-                return false;
-            }
-            try
-            {
-                Formulario.LeerDatosDeControles();
-                Formulario.Validar();
-                Formulario.Guardar();
-            }
-            catch (Exception excepcion)
-            {
-                PGLog.LogError("Guardar " + GetType().Name, excepcion);
-                _Estado.Text = excepcion.Message;
-                return false;
-            }
-            _Estado.ForeColor = Color.DarkGreen;
-            _Estado.Text = "Guardado";
+            Formulario.LeerDatosDeControles();
+            Formulario.Validar();
+            Formulario.Guardar();
             return true;
-        }
+        });
 
         /// <summary>The Actualizar button: after asking to discard unsaved changes, loads the window again.</summary>
         public void Actualizar()

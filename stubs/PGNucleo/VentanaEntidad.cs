@@ -160,29 +160,17 @@ namespace PGNucleo
         /// </summary>
         public bool GuardarCambios()
         {
-            _Estado.Text = "";
-            _Estado.ForeColor = Color.DarkRed;
-            if (!ValidarVentana())
-            {
-                _Estado.Text = string.Join("; ", Errores);
-                return false;
-            }
-            try
+            bool guardado = GuardarMostrandoEstado(_Estado, () =>
             {
                 Formulario.LeerDatosDeControles();
-                if (!Guardar())
-                    return false;
-            }
-            catch (Exception excepcion)
+                return Guardar();
+            });
+            if (guardado)
             {
-                PGLog.LogError("Guardar " + GetType().Name, excepcion);
-                _Estado.Text = excepcion.Message;
-                return false;
+                Actualizar();
+                _Estado.Text = "Guardado";
             }
-            Actualizar();
-            _Estado.ForeColor = Color.DarkGreen;
-            _Estado.Text = "Guardado";
-            return true;
+            return guardado;
         }
 
         /// <summary>Deletes the open record (a new one is just dropped) and goes back to the list.</summary>

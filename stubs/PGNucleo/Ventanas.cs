@@ -284,6 +284,35 @@ namespace PGNucleo
             return correcto;
         }
 
+        /// <summary>
+        /// What a Guardar button does: ValidarVentana, then guardar (read the controls and save). The
+        /// outcome, or the reason it failed, is shown on the tool-bar label; false on failure.
+        /// </summary>
+        protected bool GuardarMostrandoEstado(ToolStripLabel estado, Func<bool> guardar)
+        {
+            estado.Text = "";
+            estado.ForeColor = Color.DarkRed;
+            if (!ValidarVentana())
+            {
+                estado.Text = string.Join("; ", Errores);
+                return false;
+            }
+            try
+            {
+                if (!guardar())
+                    return false;
+            }
+            catch (Exception excepcion)
+            {
+                PGLog.LogError("Guardar " + GetType().Name, excepcion);
+                estado.Text = excepcion.Message;
+                return false;
+            }
+            estado.ForeColor = Color.DarkGreen;
+            estado.Text = "Guardado";
+            return true;
+        }
+
         internal static IEnumerable<T> Descendientes<T>(Control padre) where T : Control
         {
             foreach (Control hijo in padre.Controls)
