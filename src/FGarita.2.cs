@@ -222,6 +222,8 @@ namespace Modulo_GestionVisitas
                                 return;
                             }
                             GuardarLogEspecial("Evento PasoTarjeta: Lector de Retirar tarjeta 18");
+                            // Kept for the exit event, since the card is released below.
+                            int idPersonaTarjeta = recurso.PAC_Persona.ID;
                             // A card linked to a person: contractors get an exit access and are
                             // taken off the interior list. Visitors go to the branch below.
                             if (recurso.PAC_Persona.CTT_Empleado != null)
@@ -246,13 +248,14 @@ namespace Modulo_GestionVisitas
                                 if (visitaPer != null)
                                 {
                                     GuardarLogEspecial("Evento PasoTarjeta: Lector de Retirar tarjeta 23");
-                                    // An exit access is created only when VisitanteEstaDentro
-                                    // returns null. The visit is then finalized regardless of that
-                                    // result.
-                                    if (VisitanteEstaDentro(visitaPer) == null)
+                                    // An exit access is created only when the visitor is still
+                                    // inside. The interior list entry is removed and the visit
+                                    // finalized in either case.
+                                    if (VisitanteEstaDentro(visitaPer) != null)
                                     {
                                         CrearAccesoDesdeBoton(visitaPer.PAC_Persona, dc, false);
                                     }
+                                    EliminarEntradaListaInterior(visitaPer.IDPersona);
                                     visitaPer.VisitaFinalizada = true;
                                     FinalizarVisitaSiEsPosible(visitaPer.VIS_Visita);
                                     // The card is released from the person in both branches,
@@ -260,6 +263,7 @@ namespace Modulo_GestionVisitas
                                     // finalization are saved together.
                                     AsignacionRecurso.AsignarRecursoPersona(recurso, (PAC_Persona)null, true);
                                     dc.SubmitChanges();
+                                    ActualizarVisitaHoy(visitaPer.VIS_Visita);
                                     if (_IDVisitaSeleccionada.HasValue && _IDVisitaSeleccionada == visitaPer.IDVisita)
                                     {
                                         MostrarInfoVisita(visitaPer.VIS_Visita, false, true);
@@ -283,12 +287,11 @@ namespace Modulo_GestionVisitas
                                 }
                             }
                             // The exit is sent to the server after either the contractor or the
-                            // visitor path. recurso.IDPersona falls back to 0 when it has no
-                            // value.
+                            // visitor path, for the person who held the card.
                             PGEvento_AccesoManual evSalida = new PGEvento_AccesoManual
                             {
                                 IDPuestoSeguridad = _IDPuestoSeguridad.Keys.First(),
-                                IDPersona = recurso.IDPersona ?? 0,
+                                IDPersona = idPersonaTarjeta,
                                 EsEntrada = false,
                                 Fecha = DateTime.Now
                             };

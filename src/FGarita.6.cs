@@ -153,9 +153,7 @@ namespace Modulo_GestionVisitas
                     return;
                 dc.VIS_Visitas.DeleteOnSubmit(visita);
                 dc.SubmitChanges();
-                // This relies on the visit being removed still being the selected row in
-                // _DGVVisitas.
-                _DGVVisitas.Rows.RemoveAt(_DGVVisitas.SelectedRows[0].Index);
+                EliminarVisitaHoy(visita.ID);
                 _EFiltroVis.Text = "";
             }
             else

@@ -218,7 +218,7 @@ namespace Modulo_GestionVisitas.Apartado_Configuracion
 		{
 			lectoresAsignados.Clear();
 			// The new post is queued for insert at once and then opened in the editor. Cancelling
-			// that dialog leaves the post pending until the next save.
+			// that dialog takes it out again.
 			var newPuesto = new VIS_PuestoEntrada() { MAC = FGarita.GetMAC() };
 			_DC.VIS_PuestoEntradas.InsertOnSubmit(newPuesto);
 			puestos.Add(newPuesto);
@@ -373,6 +373,13 @@ namespace Modulo_GestionVisitas.Apartado_Configuracion
 				}
 				else
 				{
+					// A new post (not saved yet, so with no ID) is dropped when its editor is cancelled.
+					if (PuestoSeleccionado.ID == 0)
+					{
+						_DC.VIS_PuestoEntradas.DeleteOnSubmit(PuestoSeleccionado);
+						puestos.Remove(PuestoSeleccionado);
+						PuestoSeleccionado = null;
+					}
 					b = false;
 					break;
 				}

@@ -22,6 +22,7 @@ namespace Modulo_GestionVisitas.ControlesVisitas
         private BDDataContext _BD;
         private VIS_VisitaPersona _BDVisitaPersona;
         private bool Actualizando;
+        private bool _Cargando;
         private List<ACC_Perfil> _BDPerfiles;
         private List<ParCombo> _ValoresValidez;
         private bool _PermitirEventoComboValidez;
@@ -142,7 +143,11 @@ namespace Modulo_GestionVisitas.ControlesVisitas
             _CBCaducidad.DisplayMember = "Texto";
             _CBCaducidad.ValueMember = "Valor";
             _CBCaducidad.DataSource = _ValoresValidez;
+            // The row is filled from what was saved, so nothing is written back while the
+            // controls are set.
+            _Cargando = true;
             EscribirDatosEnControles();
+            _Cargando = false;
         }
         /// <summary>
         /// The document box is polled once a second instead of searched on every keystroke.
@@ -160,8 +165,11 @@ namespace Modulo_GestionVisitas.ControlesVisitas
 
             _DTFechaFinVisita.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
             _DTFechaFinVisita.CustomFormat = "dd-MM-yyyy HH:mm:ss";
-            // The default end of visit is two hours ahead: loaded at 10:00, it shows 12:00.
-            _DTFechaFinVisita.Value = DateTime.Now.AddHours(2);
+            // The default end of visit is two hours ahead: loaded at 10:00, it shows 12:00. A
+            // reopened row shows the end already saved. Neither is a choice of the user.
+            Actualizando = true;
+            _DTFechaFinVisita.Value = _BDVisitaPersona?.ACC_HistoricoPerfilPersona?.FechaFin ?? DateTime.Now.AddHours(2);
+            Actualizando = false;
 
             if (_BDVisitaPersona == null)
             {
@@ -262,13 +270,13 @@ namespace Modulo_GestionVisitas.ControlesVisitas
                 if (_BDVisitaPersona.ACC_Perfil != null)
                 {
                     // A profile whose Temporal column holds any value is treated as temporal here.
-                    // It is recorded in _ID_Perfil with the current time, and the expiry combo is
-                    // locked.
+                    // It is recorded in _ID_Perfil with the end already saved for the visitor (the
+                    // current time if none), and the expiry combo is locked.
                     if(_BD.ACC_Perfils.Where(x=>x.ID == _BDVisitaPersona.ACC_Perfil.ID).FirstOrDefault().Temporal != null)
                     {
                         NuevaFechaVisita Nuevo = new NuevaFechaVisita();
                         Nuevo.idPerfil = _BDVisitaPersona.ACC_Perfil.ID;
-                        Nuevo.fechaHora = DateTime.Now;
+                        Nuevo.fechaHora = _BDVisitaPersona.ACC_HistoricoPerfilPersona?.FechaFin ?? DateTime.Now;
                         _ID_Perfil.Add(Nuevo);
                         ActualizaControlesFechas(3);
                     }
@@ -693,8 +701,9 @@ namespace Modulo_GestionVisitas.ControlesVisitas
         {
 
 
-            // The designer constructor leaves the visit null.
-            if (_BDVisitaPersona is null)
+            // The designer constructor leaves the visit null, and a row being filled from what was
+            // saved writes nothing.
+            if (_BDVisitaPersona is null || _Cargando)
                 return;
 
             int IDPerfil = 0;
@@ -761,7 +770,7 @@ namespace Modulo_GestionVisitas.ControlesVisitas
         private void _DTFechaFinVisita_ValueChanged(object sender, EventArgs e)
         {
 
-            if (!Actualizando)
+            if (!Actualizando && !_Cargando)
             {
                 AsignarFechaPersona(_DTFechaFinVisita.Value);
 

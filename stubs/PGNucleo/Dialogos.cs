@@ -26,8 +26,8 @@ namespace PGNucleo
 
     /// <summary>
     /// A modal dialog that shows a control (a GestorClase, a form, a panel) under a title and a
-    /// description, with Aceptar and Cancelar. Aceptar closes it only when every OnAceptar handler
-    /// returns true.
+    /// description, with Aceptar and Cancelar. Aceptar closes it only when a GestorClase shown has no
+    /// empty required field and every OnAceptar handler returns true.
     /// </summary>
     public class PGDialogoModal : Form
     {
@@ -128,9 +128,14 @@ namespace PGNucleo
                 Control.Enabled = true;
         }
 
-        /// <summary>What the Aceptar button does: asks the OnAceptar handlers, then closes as accepted.</summary>
+        /// <summary>
+        /// What the Aceptar button does: checks the required fields of a GestorClase shown here, asks
+        /// the OnAceptar handlers, then closes as accepted.
+        /// </summary>
         public void Aceptar()
         {
+            if (Control is GestorClase gestor && !gestor.ValidarObligatorios((c, mensaje) => MostrarAviso(mensaje)))
+                return;
             if (OnAceptar != null && OnAceptar.GetInvocationList().Cast<Delegate_General>().Any(h => !h(this)))
                 return;
             DialogResult = DialogResult.OK;

@@ -114,15 +114,15 @@ namespace PGNucleo
                 origen.Escribir(campo.Nombre, campo.Valor);
         }
 
-        /// <summary>Marks each empty required field on the window; false when there is one.</summary>
-        internal bool ValidarObligatorios(PGVentanaCliente ventana)
+        /// <summary>Marks each empty required field through mostrarError; false when there is one.</summary>
+        internal bool ValidarObligatorios(Action<Control, string> mostrarError)
         {
             bool correcto = true;
             foreach (Campo campo in Configuracion.Where(c => c.Obligatorio && c.Editor != null))
             {
                 if (campo.Valor == null || campo.Valor is string texto && texto.Trim().Length == 0)
                 {
-                    ventana.MostrarErrorEnControl(campo.Editor, "El campo «" + (campo.Etiqueta ?? campo.Nombre) + "» es obligatorio");
+                    mostrarError(campo.Editor, "El campo «" + (campo.Etiqueta ?? campo.Nombre) + "» es obligatorio");
                     correcto = false;
                 }
             }

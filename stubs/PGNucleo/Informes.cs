@@ -162,11 +162,11 @@ namespace PGNucleo
             Controls.Add(_Titulo);
         }
 
-        /// <summary>Shows the filter fields.</summary>
+        /// <summary>Shows the filter fields and the Buscar button (alone when the search has no fields).</summary>
         public bool MostrarBuscador
         {
             get => _MostrarBuscador;
-            set { _MostrarBuscador = value; _PanelCampos.Visible = value && _Editores.Count > 0; }
+            set { _MostrarBuscador = value; _PanelCampos.Visible = value && _PanelCampos.Controls.Count > 0; }
         }
 
         /// <summary>Whether the user may switch to another report (the viewer shows one report).</summary>

@@ -4,6 +4,8 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
+using PAComun;
+using PAComun.ConfiguracionRecursosXML;
 using PAComun.ServicioIntegracionMatrix;
 using LeerCodigoRFIDTarjeta = Modulo_GestionRecursos.Modulo_GestionRecursos.LeerCodigoRFIDTarjeta;
 
@@ -11,9 +13,10 @@ namespace PGNucleo
 {
     /// <summary>
     /// The readers of the site (REC_Recurso readers of the database) and the desktop RFID reader.
-    /// Passing a card on a reader sends a PasoTarjeta event through the event server; on the desktop
-    /// reader it feeds LeerCodigoRFIDTarjeta. It is a window of its own, next to the main one, so that
-    /// it stays usable while a dialog waits for a card.
+    /// Passing a card on a reader sends a PasoTarjeta event through the event server (on a reader that
+    /// is not an issue or return desk, after recording the read in ACC_Acceso as the access controller
+    /// does); on the desktop reader it feeds LeerCodigoRFIDTarjeta. It is a window of its own, next to
+    /// the main one, so that it stays usable while a dialog waits for a card.
     /// </summary>
     public class PGFLectores : Form
     {
@@ -89,8 +92,47 @@ namespace PGNucleo
             if (numeroSerie == null)
                 LeerCodigoRFIDTarjeta.LeerCodigo(codigoTarjeta);
             else
-                _Contenedor.EnviarEventoAlServidor(new PasoTarjeta { NumeroSerie = numeroSerie, CodigoTarjeta = codigoTarjeta });
+                _Contenedor.EnviarEventoAlServidor(new PasoTarjeta
+                {
+                    NumeroSerie = numeroSerie,
+                    CodigoTarjeta = codigoTarjeta,
+                    Resultado = RegistrarAcceso(numeroSerie, codigoTarjeta) ? TipoResultadoPasoTarjeta.Correcto : TipoResultadoPasoTarjeta.Denegado
+                });
             _Resultado.Text = string.Format("{0:HH:mm:ss} tarjeta {1} en {2}", DateTime.Now, codigoTarjeta, numeroSerie ?? LectorSobremesa);
+        }
+
+        /// <summary>
+        /// What the access controller does on a reader that is not an issue or return desk: records
+        /// the read for the card's holder as an ACC_Acceso row, allowed when the holder's access
+        /// profile holds the reader (ACC_Perfil_Recurso) and is in force. Returns whether the pass is
+        /// allowed; desks, unknown and free cards record nothing and pass.
+        /// </summary>
+        private static bool RegistrarAcceso(string numeroSerie, string codigoTarjeta)
+        {
+            using (var dc = new BD.BDDataContext())
+            {
+                BD.REC_Recurso lector = dc.REC_Recursos.FirstOrDefault(r => r.NSerie == numeroSerie);
+                BD.REC_Recurso tarjeta = dc.REC_Recursos.FirstOrDefault(r => r.IDTipoRecurso == (int)TipoRecurso.Tarjeta && r.Codigo == codigoTarjeta);
+                if (lector == null || (lector.LeerConfiguracion() as NX0120_En_NX0410)?.EsLectorEspecial == true || tarjeta?.IDPersona == null)
+                    return true;
+                DateTime ahora = DateTime.Now;
+                BD.ACC_Persona persona = dc.ACC_Personas.FirstOrDefault(x => x.IDPersona == tarjeta.IDPersona);
+                bool permitido = persona?.IDPerfil != null
+                    && (persona.FechaInicio == null || persona.FechaInicio <= ahora) && (persona.FechaFin == null || persona.FechaFin > ahora)
+                    && dc.ACC_Perfil_Recursos.Any(x => x.IDPerfil == persona.IDPerfil && x.IDRecurso == lector.ID);
+                dc.ACC_Accesos.InsertOnSubmit(new BD.ACC_Acceso
+                {
+                    IDPersona = tarjeta.IDPersona,
+                    Permitido = permitido,
+                    IDRecurso = lector.ID,
+                    IDTipoEstado = permitido ? 1 : 2,
+                    IDTipoIdentificacion = 1,
+                    Codigo = codigoTarjeta,
+                    Fecha = ahora
+                });
+                dc.SubmitChanges();
+                return permitido;
+            }
         }
 
         internal void CerrarDefinitivamente()

@@ -276,7 +276,7 @@ namespace PGNucleo
                 .Where(c => c.Panel != null && !Contains(c.Panel))
                 .SelectMany(c => Descendientes<GestorClase>(c.Panel)));
             foreach (GestorClase gestor in gestores.Distinct().ToList())
-                correcto &= gestor.ValidarObligatorios(this);
+                correcto &= gestor.ValidarObligatorios(MostrarErrorEnControl);
             if (this is PGIFormularioEntidad formularioEntidad)
                 correcto &= formularioEntidad.ValidarControles();
             else if (this is PGIFormularioConfiguracion formularioConfiguracion)

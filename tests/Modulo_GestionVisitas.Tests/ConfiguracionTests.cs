@@ -68,6 +68,20 @@ namespace Modulo_GestionVisitas.Tests
             }
         }
 
+        [Fact]
+        public void Un_puesto_nuevo_cancelado_no_se_guarda()
+        {
+            int puestos = Leer(dc => dc.VIS_PuestoEntradas.Count());
+            using (var a = new Anfitrion())
+            {
+                var ventana = (PGVentanaConfiguracion)a.Contenedor.AbrirApartado(14006);
+                a.AlAbrirse(f => Anfitrion.Todos<VEditarPuestoEntrada>(f).Any() && Anfitrion.PulsarBoton(f, "Cancelar"));
+                Boton(ventana, "pgControlPanelGestion1", "Nuevo");
+                Assert.True(ventana.GuardarCambios());
+                Assert.Equal(puestos, Leer(dc => dc.VIS_PuestoEntradas.Count()));
+            }
+        }
+
         /// <summary>In the post window of a dialog: name and MAC (when given), readers moved in and out, then Aceptar.</summary>
         private static bool Editar(Form f, string nombre, string mac, string[] entran, string[] salen)
         {

@@ -100,6 +100,29 @@ namespace Modulo_GestionVisitas.Tests
         }
 
         [Fact]
+        public void Editar_acceso_no_acepta_un_campo_obligatorio_vacio()
+        {
+            PAC_Persona contacto = Usuario.NuevaPersona("SinClave", true);
+            string aviso = null;
+            using (var a = new Anfitrion())
+            {
+                a.AlAbrirse(f =>
+                {
+                    GestorClase g = Anfitrion.Todos<GestorClase>(f).FirstOrDefault();
+                    if (g == null)
+                        return false;
+                    g["Usuario"].Valor = "web" + contacto.Documento;
+                    Usuario.Pulsar(f, "Aceptar");
+                    aviso = Anfitrion.Todos<System.Windows.Forms.Label>(f).Select(l => l.Text).FirstOrDefault(t => t.StartsWith("El campo"));
+                    return Usuario.Pulsar(f, "Cancelar");
+                });
+                Accion<Accion_PasswordContacto>(a, contacto.ID);
+                Assert.Equal("El campo «Contraseña» es obligatorio", aviso);
+                Assert.Null(UsuarioWeb(contacto.ID));
+            }
+        }
+
+        [Fact]
         public void Eliminar_acceso_borra_el_usuario_web_y_avisa_si_no_lo_hay()
         {
             PAC_Persona contacto = Usuario.NuevaPersona("SinWeb", true);

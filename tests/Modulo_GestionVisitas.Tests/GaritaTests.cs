@@ -212,7 +212,7 @@ namespace Modulo_GestionVisitas.Tests
                     a.Contenedor.PanelLectores.PasarTarjeta(MesaEntrega, codigo);
                     a.Contenedor.PanelLectores.PasarTarjeta(TornoEntrada, codigo);
                     Assert.Equal(macDelEquipo, Dentro(g, k).Contains(k + " Fuera Contrata"));
-                    Assert.Equal(macDelEquipo ? 3 : 2, Accesos(fuera).Length);
+                    Assert.Equal(macDelEquipo ? 4 : 3, Accesos(fuera).Length);
                 }
             }
             finally
@@ -370,7 +370,8 @@ namespace Modulo_GestionVisitas.Tests
         public void Anular_el_ultimo_visitante_sin_iniciar_elimina_la_visita_si_se_confirma(string respuesta, bool sigue)
         {
             string k = "Ul" + Unico();
-            int idVisita = NuevaVisita(k);
+            int idVisita = NuevaVisita(k + "Uno");
+            NuevaVisita(k + "Otra");
             Cambiar(dc =>
             {
                 VIS_VisitaPersona vp = dc.VIS_VisitaPersonas.Single(x => x.IDVisita == idVisita);
@@ -379,15 +380,17 @@ namespace Modulo_GestionVisitas.Tests
             using (var a = new Anfitrion())
             {
                 FGarita g = AbrirGarita(a);
-                FilasHoy(g, k).Single().Selected = true;
-                Boton(g, "_PanelVisitasHoy", "Editar");
+                // Another visit is selected in today's list while this one is opened through the search box.
+                FilasHoy(g, k + "Otra").Single().Selected = true;
+                BuscarVisita(g, k + "Uno");
                 ElegirVisitante(g, k);
                 Mensaje(a, _Mensajes, "Yes");
                 Mensaje(a, _Mensajes, respuesta);
                 Boton(g, "_PanelVisitantes", "Eliminar");
                 Assert.Equal(2, _Mensajes.Count);
                 Assert.Equal(sigue, Leer(dc => dc.VIS_Visitas.Any(x => x.ID == idVisita) && dc.VIS_VisitaPersonas.Any(x => x.IDVisita == idVisita)));
-                Assert.Equal(sigue ? 1 : 0, FilasHoy(g, k).Count);
+                Assert.Equal(sigue ? 2 : 1, FilasHoy(g, k).Count);
+                Assert.Single(FilasHoy(g, k + "Otra"));
             }
         }
 
@@ -434,6 +437,28 @@ namespace Modulo_GestionVisitas.Tests
                 Assert.Empty(Dentro(g, k));
                 Assert.True(Leer(dc => dc.VIS_Visitas.Single(x => x.ID == idVisita).FechaFin.HasValue));
                 Assert.NotEqual("", FilasHoy(g, k).Single().Cells[8].Value);
+            }
+        }
+
+        [Fact]
+        public void En_la_mesa_de_devolucion_sale_el_visitante_que_esta_dentro_y_acaba_su_visita()
+        {
+            string k = "Dv" + Unico(), codigo = "1" + Unico();
+            NuevaVisita(k);
+            int visitante = Persona(k);
+            using (var a = new Anfitrion())
+            using (var oyente = new Oyente<PGEvento_AccesoManual>())
+            {
+                FGarita g = AbrirGarita(a);
+                BuscarVisita(g, k);
+                PasarAlLeer(a, MesaEntrega, codigo);
+                PulsarVisitante(g, k, "Col_Asignar");
+                PulsarVisitante(g, k, "Col_Entrar");
+                a.Contenedor.PanelLectores.PasarTarjeta(MesaDevolucion, codigo);
+                Assert.Equal(new[] { "1:9:", "2:9:" }, Accesos(visitante));
+                Assert.Empty(Dentro(g, k));
+                Assert.NotEqual("", FilasHoy(g, k).Single().Cells[8].Value);
+                Assert.Equal(visitante, oyente.Eventos.Last(e => !e.EsEntrada).IDPersona);
             }
         }
 
@@ -600,7 +625,7 @@ namespace Modulo_GestionVisitas.Tests
                 lectores.PasarTarjeta(TornoEntrada, deContrata);
                 Assert.Single(Dentro(g, k));
                 lectores.PasarTarjeta(MesaDevolucion, deContrata);
-                Assert.Equal(new[] { "3:1:" + deContrata, "4:1:" + deContrata }, Accesos(empleado));
+                Assert.Equal(new[] { "3:1:" + deContrata, "2:1:" + deContrata, "1:1:" + deContrata, "4:1:" + deContrata }, Accesos(empleado));
                 Assert.Empty(Dentro(g, k));
 
                 // An unknown card, on any reader, is ignored.
@@ -692,6 +717,7 @@ namespace Modulo_GestionVisitas.Tests
             var lector = new REC_Recurso { Nombre = "Torno " + k, NSerie = "T2-" + k, IDTipoRecurso = -21, IDZona = 2 };
             var otroPuesto = new VIS_PuestoEntrada { Nombre = "Otro " + k, MAC = "0000000000BB" };
             Cambiar(dc => { dc.REC_Recursos.InsertOnSubmit(lector); dc.VIS_PuestoEntradas.InsertOnSubmit(otroPuesto); });
+            Cambiar(dc => dc.ACC_Perfil_Recursos.InsertOnSubmit(new ACC_Perfil_Recurso { IDPerfil = 2, IDRecurso = lector.ID }));
             try
             {
                 using (var a = new Anfitrion())
@@ -735,6 +761,7 @@ namespace Modulo_GestionVisitas.Tests
             finally
             {
                 Cambiar(dc => dc.EjecutarSQL("DELETE FROM VIS_PuestoEntrada_Lector WHERE IDLector = @l; DELETE FROM ACC_Lector_ZonasAcceso WHERE IDRecurso = @l;" +
+                    "DELETE FROM ACC_Acceso WHERE IDRecurso = @l; DELETE FROM ACC_Perfil_Recurso WHERE IDRecurso = @l;" +
                     "DELETE FROM REC_Recurso WHERE ID = @l; DELETE FROM VIS_PuestoEntrada WHERE ID = @p",
                     new Npgsql.NpgsqlParameter("l", lector.ID), new Npgsql.NpgsqlParameter("p", otroPuesto.ID)));
             }

@@ -16,7 +16,7 @@ namespace Modulo_GestionVisitas.Tests
         /// <summary>A day of its own in the past, so a date range holds only this test's rows.</summary>
         private static DateTime DiaPropio() => new DateTime(1990, 1, 1).AddDays(Azar.Next(0, 7000));
 
-        /// <summary>Opens the view, ticks the date range and presses search, then types the text in the filter box.</summary>
+        /// <summary>Opens the view, ticks the date range and presses Buscar, then types the text in the filter box.</summary>
         private static DataRow[] Ejecutar(Anfitrion a, int idVista, string marca, DateTime? desde = null, DateTime? hasta = null)
         {
             PGVisorInformes vi = a.Contenedor.AbrirVistaInforme(idVista);
@@ -28,7 +28,9 @@ namespace Modulo_GestionVisitas.Tests
                 fechas[1].Value = hasta.Value;
                 fechas[1].Checked = true;
             }
-            vi.EjecutarBusqueda();
+            Button buscar = Anfitrion.Todos<Button>(vi).Single(b => b.Text == "Buscar");
+            Assert.True(buscar.Visible);
+            buscar.PerformClick();
             Anfitrion.Todos<TextBox>(vi).Single().Text = marca;
             return vi.Resultados.Rows.Cast<DataRow>().ToArray();
         }
@@ -183,6 +185,30 @@ namespace Modulo_GestionVisitas.Tests
                 Assert.Equal(new[] { "Paso interior Contrata", "Manual Contrata", "Salida Visita", "Entrada Visita" }.OrderBy(x => x),
                     filas.Select(f => f["Movimiento"] + " " + f["Tipo"]).OrderBy(x => x));
                 Assert.All(filas.Where(f => (string)f["Tipo"] == "Visita"), f => Assert.Equal("Empresa " + marca, f["Empresa"]));
+            }
+        }
+
+        [Fact]
+        public void Un_torno_registra_la_lectura_del_titular_permitida_o_no_por_su_perfil()
+        {
+            string marca = Marca();
+            PAC_Persona p = Persona("Torno", marca);
+            using (var dc = new BDDataContext())
+            {
+                p.ACC_Persona = new ACC_Persona { IDPerfil = 2, FechaInicio = DateTime.Now.AddDays(-1) };
+                Contrata(dc, p);
+                dc.REC_Recursos.InsertOnSubmit(new REC_Recurso { Nombre = "Tarjeta " + marca, Codigo = marca, IDTipoRecurso = -2, PAC_Persona = p });
+                dc.SubmitChanges();
+            }
+            using (var a = new Anfitrion())
+            {
+                // Entry turnstile (in the Contratas profile), then the facial terminal (not in it).
+                a.Contenedor.PanelLectores.PasarTarjeta("NX0120-0001", marca);
+                Assert.Equal("Torno de entrada", Assert.Single(Ejecutar(a, 14004, marca))["Lector"]);
+                a.Contenedor.PanelLectores.PasarTarjeta("PFX-0001", marca);
+                using (var dc = new BDDataContext())
+                    Assert.Equal(new[] { "1:True:1:" + marca, "6:False:2:" + marca },
+                        dc.ACC_Accesos.Where(x => x.IDPersona == p.ID).Select(x => $"{x.IDRecurso}:{x.Permitido}:{x.IDTipoEstado}:{x.Codigo}"));
             }
         }
 

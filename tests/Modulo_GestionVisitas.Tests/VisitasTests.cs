@@ -111,18 +111,18 @@ namespace Modulo_GestionVisitas.Tests
         }
     }
 
-    /// <summary>Hears the visit events, as the gate screen does.</summary>
-    internal class Oyente : PGVentana, PGIReceptorEventos
+    /// <summary>Hears the events of one class, as the gate screen does.</summary>
+    internal class Oyente<T> : PGVentana, PGIReceptorEventos where T : PGEvento
     {
         public Oyente()
         {
             CreateHandle();
         }
 
-        public List<PGEvento_ActualizacionVisita> Eventos { get; } = new List<PGEvento_ActualizacionVisita>();
-        public List<Type> ClasesEventoRecepcion => new List<Type> { typeof(PGEvento_ActualizacionVisita) };
+        public List<T> Eventos { get; } = new List<T>();
+        public List<Type> ClasesEventoRecepcion => new List<Type> { typeof(T) };
         public bool RequiereConexionConServidor => false;
-        public void ProcesarEvento(PGEvento evento) => Eventos.Add((PGEvento_ActualizacionVisita)evento);
+        public void ProcesarEvento(PGEvento evento) => Eventos.Add((T)evento);
     }
 
     public class VisitasTests
@@ -133,7 +133,7 @@ namespace Modulo_GestionVisitas.Tests
             PAC_Persona conocida = Usuario.NuevaPersona("Conocida");
             string documentoNuevo = Usuario.Documento();
             using (var a = new Anfitrion())
-            using (var oyente = new Oyente())
+            using (var oyente = new Oyente<PGEvento_ActualizacionVisita>())
             {
                 var v = (FEntidad_Visita)a.Contenedor.AbrirApartado(14001);
                 v.Cargar(null);
@@ -180,6 +180,57 @@ namespace Modulo_GestionVisitas.Tests
                     }
                 }
                 Assert.Contains(oyente.Eventos, e => e.IDVisita == id && e.AccionRealizada == PGEvento_ActualizacionVisita.Accion.Nueva);
+            }
+        }
+
+        [Fact]
+        public void La_fecha_de_fin_elegida_se_conserva_al_anadir_otro_visitante()
+        {
+            PAC_Persona primera = Usuario.NuevaPersona("ConFecha"), segunda = Usuario.NuevaPersona("SinFecha");
+            using (var a = new Anfitrion())
+            {
+                var v = (FEntidad_Visita)a.Contenedor.AbrirApartado(14001);
+                v.Cargar(null);
+                ControlVisitaPersona fila = Usuario.Visitante(Usuario.Filas(v).Single(), primera.Documento);
+                Anfitrion.Campo<ComboBox>(fila, "_CBCaducidad").SelectedValue = ControlVisitaPersona.ValidezHastaFecha;
+                DateTime fin = DateTime.Today.AddDays(1).AddHours(18);
+                Anfitrion.Campo<DateTimePicker>(fila, "_DTFechaFinVisita").Value = fin;
+                Usuario.Visitante(Usuario.NuevaFila(v), segunda.Documento);
+                Assert.True(v.GuardarCambios(), v.MensajeEstado);
+                using (var dc = new BDDataContext())
+                {
+                    VIS_VisitaPersona vp = dc.VIS_VisitaPersonas.Single(x => x.IDVisita == v.Entidad.ID && x.IDPersona == primera.ID);
+                    Assert.Equal(new DateTime?[] { fin, fin }, new[] { vp.PAC_Persona.ACC_Persona.FechaFin, vp.ACC_HistoricoPerfilPersona.FechaFin });
+                }
+            }
+        }
+
+        [Fact]
+        public void Una_visita_guardada_o_reabierta_sin_cambios_no_pregunta_al_volver_ni_pone_fin_al_acceso()
+        {
+            PAC_Persona persona = Usuario.NuevaPersona("HastaSalida");
+            using (var a = new Anfitrion())
+            {
+                var v = (FEntidad_Visita)a.Contenedor.AbrirApartado(14001);
+                v.Cargar(null);
+                ControlVisitaPersona fila = Usuario.Visitante(Usuario.Filas(v).Single(), persona.Documento);
+                Anfitrion.Campo<ComboBox>(fila, "_CBCaducidad").SelectedValue = ControlVisitaPersona.ValidezHastaSalida;
+                Assert.True(v.GuardarCambios(), v.MensajeEstado);
+                int id = v.Entidad.ID.Value;
+                for (int vez = 0; vez < 2; vez++)
+                {
+                    Usuario.PulsarEnBarra(v, "Volver a la lista");
+                    Assert.True(v.ModoLista);
+                    Assert.True(v.SeleccionarEnLista(id));
+                    v.AbrirSeleccionado();
+                }
+                Assert.Empty(a.Dialogos);
+                Assert.True(v.GuardarCambios(), v.MensajeEstado);
+                using (var dc = new BDDataContext())
+                {
+                    VIS_VisitaPersona vp = dc.VIS_VisitaPersonas.Single(x => x.IDVisita == id);
+                    Assert.Equal(new DateTime?[] { null, null }, new[] { vp.PAC_Persona.ACC_Persona.FechaFin, vp.ACC_HistoricoPerfilPersona.FechaFin });
+                }
             }
         }
 
@@ -365,7 +416,7 @@ namespace Modulo_GestionVisitas.Tests
             }
             int id = Usuario.VisitaAbierta(primera, "Antes");
             using (var a = new Anfitrion())
-            using (var oyente = new Oyente())
+            using (var oyente = new Oyente<PGEvento_ActualizacionVisita>())
             {
                 var v = (FEntidad_Visita)a.Contenedor.AbrirApartado(14001);
                 Assert.True(v.SeleccionarEnLista(id));
@@ -452,7 +503,7 @@ namespace Modulo_GestionVisitas.Tests
             }
             int marcadas = 0;
             using (var a = new Anfitrion())
-            using (var oyente = new Oyente())
+            using (var oyente = new Oyente<PGEvento_ActualizacionVisita>())
             {
                 var v = (FEntidad_Visita)a.Contenedor.AbrirApartado(14001);
                 Assert.True(v.SeleccionarEnLista(id));

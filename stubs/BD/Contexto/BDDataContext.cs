@@ -92,7 +92,7 @@ namespace BD
             return comando;
         }
 
-        /// <summary>Rows of T's table, all of them or those whose column equals the value.</summary>
+        /// <summary>Rows of T's table, all of them or those whose column equals the value, in key order.</summary>
         internal List<T> Leer<T>(MetaColumna filtro = null, object valor = null) where T : EntidadBD
         {
             MetaTabla tabla = MetaTabla.De(typeof(T));
@@ -103,6 +103,9 @@ namespace BD
                 sql += " WHERE " + filtro.Nombre + " = @valor";
                 parametros.Add(new NpgsqlParameter("valor", valor));
             }
+            // In primary-key order, as the product's database returns them (PostgreSQL would hand an updated row back last).
+            if (tabla.ClavePrimaria != null)
+                sql += " ORDER BY " + tabla.ClavePrimaria.Nombre;
             var resultado = new List<T>();
             using (NpgsqlConnection conexion = AbrirConexion())
             using (NpgsqlCommand comando = CrearComando(conexion, sql, parametros))
