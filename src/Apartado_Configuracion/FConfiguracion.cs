@@ -373,13 +373,10 @@ namespace Modulo_GestionVisitas.Apartado_Configuracion
 				}
 				else
 				{
-					// A new post (not saved yet, so with no ID) is dropped when its editor is cancelled.
+					// A new post (not saved yet, so with no ID) is removed, as Eliminar does, when its
+					// editor is cancelled.
 					if (PuestoSeleccionado.ID == 0)
-					{
-						_DC.VIS_PuestoEntradas.DeleteOnSubmit(PuestoSeleccionado);
-						puestos.Remove(PuestoSeleccionado);
-						PuestoSeleccionado = null;
-					}
+						pgControlPanelGestion1_BotonEliminarPulsado(null);
 					b = false;
 					break;
 				}
