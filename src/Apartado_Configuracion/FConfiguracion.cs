@@ -166,9 +166,9 @@ namespace Modulo_GestionVisitas.Apartado_Configuracion
 				GridPuestos.ClearSelection();
 				GridLectores.ClearSelection();
 			}
-            catch (Exception)
+            catch (Exception ex)
             {
-
+				PGMessageBox.Avisar(ex.Message, R.Apartado_Garitas_Error);
             }
 
 			ContenedorCliente.FinalizarProgresoAccion(); 

@@ -82,6 +82,25 @@ namespace Modulo_GestionVisitas.Tests
             }
         }
 
+        [Fact]
+        public void Un_fallo_al_cargar_los_puestos_se_avisa()
+        {
+            string cadena = Environment.GetEnvironmentVariable("VISITAS_BD");
+            using (var a = new Anfitrion())
+            {
+                try
+                {
+                    Environment.SetEnvironmentVariable("VISITAS_BD", new Npgsql.NpgsqlConnectionStringBuilder(new BD.BDDataContext().CadenaConexion) { Database = "visitas_no_existe" }.ToString());
+                    a.Contenedor.AbrirApartado(14006);
+                    Assert.Contains(a.Dialogos, d => d.StartsWith("Se ha producido un error."));
+                }
+                finally
+                {
+                    Environment.SetEnvironmentVariable("VISITAS_BD", cadena);
+                }
+            }
+        }
+
         /// <summary>In the post window of a dialog: name and MAC (when given), readers moved in and out, then Aceptar.</summary>
         private static bool Editar(Form f, string nombre, string mac, string[] entran, string[] salen)
         {
