@@ -457,7 +457,7 @@ namespace Modulo_GestionVisitas
             {
                 var v = dc.VIS_Visitas.FirstOrDefault(x => x.ID == _IDVisitaSeleccionada.Value);
 
-                if (v.VIS_VisitaPersonas.Any(x=>x.IDPersona==p.ID))
+                if (v != null && v.VIS_VisitaPersonas.Any(x=>x.IDPersona==p.ID))
                 {
                     var vp = v.VIS_VisitaPersonas.FirstOrDefault(x => x.IDPersona == p.ID);
                     //Marcar en la ventana que la persona está fuera y activar el botón de entrada

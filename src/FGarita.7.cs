@@ -83,7 +83,9 @@ namespace Modulo_GestionVisitas
             }
             catch
             {
-
+                // The text is forgotten so the next tick runs the same search again.
+                this._UltimoTextoBuscadoVis = "";
+                PGMessageBox.Avisar(Properties.Resources.Apartado_Garitas_Error);
             }
             this._TimerVis.Start();
         }
@@ -94,13 +96,18 @@ namespace Modulo_GestionVisitas
         {
             using (BD.BDDataContext dc = new BD.BDDataContext())
             {
-                // FirstOrDefault can return null here, and the members read below assume the
-                // entity exists and has at least one employee.
+                // An entity no longer found, or without employees (a vehicle), has nobody to let
+                // in: the user is told and nothing is recorded.
                 CTT_Entidad entidad = dc.CTT_Entidads.FirstOrDefault(x => x.ID == idEntidad);
-                if (entidad.CTT_Empleados.Count > 0)
+                if (entidad != null && entidad.CTT_Empleados.Count > 0)
                 {
                     CTT_Empleado empleado = entidad.CTT_Empleados[0];
                     CrearAccesoDesdeBoton(empleado.PAC_Persona, dc, true);
+                }
+                else
+                {
+                    PGMessageBox.Avisar(Properties.Resources.Apartado_Garitas_Error);
+                    return;
                 }
                 VCTT_DatosEntidad entidadBD = dc.VCTT_DatosEntidads.FirstOrDefault(x => x.ID == idEntidad);
                 CTT_Empresa empresa = dc.CTT_Empresas.FirstOrDefault(x => x.ID == entidadBD.IDEmpresa);
@@ -196,7 +203,7 @@ namespace Modulo_GestionVisitas
                 }
                 catch
                 {
-
+                    PGMessageBox.Avisar(Properties.Resources.Apartado_Garitas_Error);
                 }
             }
         }

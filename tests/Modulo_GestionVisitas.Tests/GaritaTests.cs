@@ -462,6 +462,77 @@ namespace Modulo_GestionVisitas.Tests
             }
         }
 
+        [Fact]
+        public void Una_salida_por_el_torno_se_completa_aunque_la_visita_en_pantalla_ya_no_exista()
+        {
+            string k = "Sb" + Unico(), codigo = "1" + Unico();
+            NuevaVisita(k + " Sale");
+            int borrada = NuevaVisita(k + " Borrada"), visitante = Persona(k + " Sale");
+            Cambiar(dc => dc.PAC_Personas.First(x => x.ID == visitante).ACC_Persona = new ACC_Persona { IDPerfil = 1, FechaInicio = DateTime.Now.AddDays(-1) });
+            DarTarjeta(visitante, codigo);
+            using (var a = new Anfitrion())
+            using (var oyente = new Oyente<PGEvento_AccesoManual>())
+            {
+                FGarita g = AbrirGarita(a);
+                BuscarVisita(g, k + " Borrada");
+                Cambiar(dc => dc.EjecutarSQL("DELETE FROM VIS_VisitaPersona WHERE IDVisita = @v; DELETE FROM VIS_Visita WHERE ID = @v", new Npgsql.NpgsqlParameter("v", borrada)));
+                a.Contenedor.PanelLectores.PasarTarjeta(TornoSalida, codigo);
+                Assert.Equal(visitante, oyente.Eventos.Single(e => !e.EsEntrada).IDPersona);
+            }
+        }
+
+        [Fact]
+        public void Un_error_al_buscar_visitas_se_avisa_y_el_mismo_texto_se_busca_de_nuevo()
+        {
+            string k = "Eb" + Unico();
+            NuevaVisita(k + " Sin");
+            NuevaVisita(k + " Otro");
+            int sin = Persona(k + " Sin");
+            string documento = Leer(dc => dc.PAC_Personas.First(x => x.ID == sin).Documento);
+            using (var a = new Anfitrion())
+            {
+                FGarita g = AbrirGarita(a);
+                // A visitor of today's list without a document makes the search fail until it gets one back.
+                Cambiar(dc => dc.PAC_Personas.First(x => x.ID == sin).Documento = null);
+                try
+                {
+                    Mensaje(a, _Mensajes, "OK");
+                    C<Control>(g, "_EFiltroVis").Text = k + " Otro";
+                    Assert.True(Esperar(() => _Mensajes.Count > 0));
+                    Assert.Equal("Se ha producido un error.", _Mensajes[0]);
+                }
+                finally
+                {
+                    Cambiar(dc => dc.PAC_Personas.First(x => x.ID == sin).Documento = documento);
+                }
+                Assert.True(Esperar(() => Ver(g, "_PanelBusquedaVis")));
+                Assert.Equal(k + " Otro Prueba", Visitante(g, k).Cells["Col_Vis_Nombre"].Value);
+            }
+        }
+
+        [Theory]
+        [InlineData("Entrar")]
+        [InlineData("Salir")]
+        public void Entrar_o_salir_con_un_empleado_que_ya_no_esta_en_su_entidad_avisa_del_error(string boton)
+        {
+            string k = "Se" + Unico();
+            int persona = NuevoEmpleado(k, true);
+            if (boton == "Salir")
+                Acceso(persona, 1, 5);
+            using (var a = new Anfitrion())
+            {
+                FGarita g = AbrirGarita(a);
+                BuscarContrata(g, k);
+                // The employee is taken off the entity elsewhere while the gate shows it.
+                Cambiar(dc => dc.EjecutarSQL("DELETE FROM CTT_Empleado WHERE IDPersona = @p", new Npgsql.NpgsqlParameter("p", persona)));
+                int accesos = Accesos(persona).Length;
+                Mensaje(a, _Mensajes, "OK");
+                Boton(g, boton);
+                Assert.Equal(new[] { "Se ha producido un error." }, _Mensajes);
+                Assert.Equal(accesos, Accesos(persona).Length);
+            }
+        }
+
         [Theory]
         [InlineData("Javier Torres", true, "Válido")]
         [InlineData("Sergio Navarro", false, "No presentado")]
