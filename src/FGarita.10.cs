@@ -127,8 +127,7 @@ namespace Modulo_GestionVisitas
                 {
                     this.Estado = PGUtilidades.GenerarBitmapDeImagen(_ImagenVisitaDentro, new Size(22, 22));
                 }
-                // Only visits with a comment carry comment text; otherwise Comentario keeps
-                // whatever it held before.
+                // Only visits with a comment carry comment text; otherwise Comentario is emptied.
                 if(v.TienenAlgunComentario)
                 {
                     this.Comentario = v.GetComentario;
@@ -136,6 +135,7 @@ namespace Modulo_GestionVisitas
                 }
                 else
                 {
+                    this.Comentario = null;
                     // A 1x1 image keeps the column filled with a bitmap while showing almost
                     // nothing, so every row holds the same kind of value.
                     this.Warning = PGUtilidades.GenerarBitmapDeImagen((_ImagenVisitaWarning), new Size(1, 1));

@@ -501,8 +501,9 @@ namespace Modulo_GestionVisitas
 					}
           // The same person can belong to several visits, so each of them is refreshed in the
           // today list.
-          foreach (VIS_VisitaPersona vp in persona.VIS_VisitaPersonas)
-            ActualizarVisitaHoy(vp.VIS_Visita);
+          if (persona != null)
+            foreach (VIS_VisitaPersona vp in persona.VIS_VisitaPersonas)
+              ActualizarVisitaHoy(vp.VIS_Visita);
 				}
 			}
 			dialogo.Dispose();

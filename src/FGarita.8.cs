@@ -76,6 +76,9 @@ namespace Modulo_GestionVisitas
             }
             catch
             {
+                // The text is forgotten so the next tick runs the same search again.
+                _UltimoTextoBuscadoCont = "";
+                PGMessageBox.Avisar(Properties.Resources.Apartado_Garitas_Error);
             }
             _TimerCont.Start();
         }
@@ -133,6 +136,7 @@ namespace Modulo_GestionVisitas
                     CTT_Entidad entidad = db.CTT_Entidads.FirstOrDefault(x => x.ID == ventana.ResultadoSeleccionado.ID);
                     if(entidad == null)
                     {
+                        dialogo.Dispose();
                         return;
                     }
                     MostrarInfoContrata(entidad, db);
@@ -224,12 +228,16 @@ namespace Modulo_GestionVisitas
                         // An unknown card gets the same success message as a real withdrawal, so
                         // the screen does not reveal whether a code exists in the database.
                         PGMessageBox.Informar(Properties.Resources.LaTarjetaSeHaRetiradoCorrectamente); //misma notificacion porque no se quiere dar pistas de que no exista en la base
+                        _VentanaRetirarTarjeta.Dispose();
+                        _VentanaRetirarTarjeta = null;
                         return;
                     }
                     REC_Recurso recurso = db.REC_Recursos.FirstOrDefault(x => x.ID == tarjBD.IDRecurso);
                     if (recurso == null)
                     {
                         PGMessageBox.Informar(Properties.Resources.LaTarjetaNoExisteEnLaBaseDeDatosDeQualeto);
+                        _VentanaRetirarTarjeta.Dispose();
+                        _VentanaRetirarTarjeta = null;
                         return;
                     }
 
