@@ -269,10 +269,10 @@ namespace Modulo_GestionVisitas.ControlesVisitas
 
                 if (_BDVisitaPersona.ACC_Perfil != null)
                 {
-                    // A profile whose Temporal column holds any value is treated as temporal here.
-                    // It is recorded in _ID_Perfil with the end already saved for the visitor (the
-                    // current time if none), and the expiry combo is locked.
-                    if(_BD.ACC_Perfils.Where(x=>x.ID == _BDVisitaPersona.ACC_Perfil.ID).FirstOrDefault().Temporal != null)
+                    // A profile whose Temporal column holds true is temporal. It is recorded in
+                    // _ID_Perfil with the end already saved for the visitor (the current time if
+                    // none), and the expiry combo is locked.
+                    if(_BD.ACC_Perfils.Where(x=>x.ID == _BDVisitaPersona.ACC_Perfil.ID).FirstOrDefault().Temporal == true)
                     {
                         NuevaFechaVisita Nuevo = new NuevaFechaVisita();
                         Nuevo.idPerfil = _BDVisitaPersona.ACC_Perfil.ID;
@@ -797,6 +797,8 @@ namespace Modulo_GestionVisitas.ControlesVisitas
             {
                 components.Dispose();
             }
+            if (disposing)
+                _TimerActualizarPersona.Dispose();
             base.Dispose(disposing);
         }
 

@@ -116,12 +116,12 @@ INSERT INTO REC_HistoricoAsignacionRecurso (IDRecurso, IDPersona, IDVehiculo, Fe
     (31, NULL, 2, now() - interval '60 days');
 
 -- Access profiles: visitors (through the gate), contractors (gate and offices), staff (all).
--- Temporal is NULL on ordinary profiles; only temporary ones hold true.
+-- Temporal is false on ordinary profiles; only temporary ones hold true.
 INSERT INTO ACC_Perfil (ID, Nombre, Descripcion, Temporal, AsignableATrabajadores, AsignableAClientes,
                         AsignableAContactos, AsignableAContrata, IDCalendario) VALUES
-    (1, 'Visitas',   'Entrada y salida por la garita', NULL,  false, true,  true,  false, -2),
-    (2, 'Contratas', 'Garita y oficinas',              NULL,  false, false, false, true,  -2),
-    (3, 'Personal',  'Todo el centro',                 NULL,  true,  false, false, false, -2);
+    (1, 'Visitas',   'Entrada y salida por la garita', false, false, true,  true,  false, -2),
+    (2, 'Contratas', 'Garita y oficinas',              false, false, false, false, true,  -2),
+    (3, 'Personal',  'Todo el centro',                 false, true,  false, false, false, -2);
 INSERT INTO ACC_Perfil_Recurso (IDPerfil, IDRecurso) VALUES
     (1, 1), (1, 2), (1, 3), (1, 4),
     (2, 1), (2, 2), (2, 3), (2, 4), (2, 5),
