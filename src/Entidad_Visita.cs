@@ -105,7 +105,7 @@ namespace Modulo_GestionVisitas
                 // and date.
                 if (_BDVisita.ID == 0) return "(" + Properties.Resources.Entidad_Visita_NuevaFichaDeVisita + ")";
                 return Properties.Resources.Entidad_Visita_Visita + " " + _BDVisita.Codigo + " - "
-                    + _BDVisita.FechaInicio.ToString("dd-MMMM-yyyy hh:mm");
+                    + _BDVisita.FechaInicio.ToString("dd-MMMM-yyyy HH:mm");
             }
         }
 
@@ -121,8 +121,8 @@ namespace Modulo_GestionVisitas
             foreach(var vp in BDVisita.VIS_VisitaPersonas)
             {
                 // Only visitors whose access profile includes a resource of type -602 get an
-                // enrolment record; each visitor's ACC_Perfil must be set or this line throws.
-                if(vp.ACC_Perfil.ACC_Perfil_Recursos.Any(x => x.REC_Recurso.IDTipoRecurso == -602))
+                // enrolment record; a visitor without a profile gets none.
+                if(vp.ACC_Perfil != null && vp.ACC_Perfil.ACC_Perfil_Recursos.Any(x => x.REC_Recurso.IDTipoRecurso == -602))
                 {
                     var bdPfrace = DC.ZK_ProfaceX_Personas.FirstOrDefault(x => x.IDPersona == vp.IDPersona);
                     // An existing record for the person is left untouched, so saving a visit again
