@@ -60,8 +60,8 @@ namespace Modulo_GestionVisitas
             _PBVehiculo.BackgroundImage = PGUtilidades.GenerarBitmapDeImagen(_PBVehiculo.BackgroundImage, _PBVehiculo.Size);
             _PBVisitante.BackgroundImage = PGUtilidades.GenerarBitmapDeImagen(_PBVisitante.BackgroundImage, _PBVisitante.Size);
 
-            // The timer runs for the whole life of the window. A tick cannot fire until the
-            // message loop runs, so subscribing after Start is not too late.
+            // The timer runs for the whole life of the window and is disposed with it. A tick
+            // cannot fire until the message loop runs, so subscribing after Start is not too late.
             _TimerActualizarVehiculo.Interval = 1000;
             _TimerActualizarVehiculo.Start();
             _TimerActualizarVehiculo.Tick += _TimerActualizarVehiculo_Tick;
@@ -143,6 +143,9 @@ namespace Modulo_GestionVisitas
 
             EscribirPersonaContacto();
 
+            // The rows being replaced are disposed, so their timers and handles go with them.
+            foreach (Control fila in _FLVisitas.Controls.Cast<Control>().ToList())
+                fila.Dispose();
             _FLVisitas.Controls.Clear();
 
             if (ID_Perfil.Count > 0)
@@ -737,20 +740,24 @@ namespace Modulo_GestionVisitas
                         MiEntidad.BDVisita.VIS_Vehiculo.PAC_Persona = BDPersonas.First();
                 }
 
+                // The visitors this save removes from the visit, so that they are reported too.
+                List<int> idPersonasQuitadas = MiEntidad.DC.GetChangeSet().Deletes.OfType<VIS_VisitaPersona>().Select(x => x.IDPersona).ToList();
+
                 bool bRes = base.Guardar();
 
                 // Only after a successful save is the server told which people's access may have
-                // changed, so that it can pass the event on to other clients. No event is sent
-                // when there are no visitors.
+                // changed, the visit's visitors and those removed from it, so that it can pass the
+                // event on to other clients. No event is sent when there are no visitors.
                 if (bRes)
                 {
                     //Notificamos al servidor para que envie el evento a otros posibles clientes.
                     Evento_CambioAccesosPersonas ev = new Evento_CambioAccesosPersonas();
 
-                    ev.IDPersonas = new List<int>();
+                    ev.IDPersonas = idPersonasQuitadas;
                     foreach (var bdVisitaPersona in MiEntidad.BDVisita.VIS_VisitaPersonas)
                     {
-                        ev.IDPersonas.Add(bdVisitaPersona.IDPersona);
+                        if (!ev.IDPersonas.Contains(bdVisitaPersona.IDPersona))
+                            ev.IDPersonas.Add(bdVisitaPersona.IDPersona);
                     }
 
                     if (ev.IDPersonas.Count > 0)
@@ -801,8 +808,8 @@ namespace Modulo_GestionVisitas
             using (BD.BDDataContext dc = new BDDataContext())
             {
                 // The document data is resolved in a separate context. A person who does not exist
-                // yet is inserted and committed there. If that insert fails, the scan is
-                // abandoned.
+                // yet is inserted and committed there. If that insert fails, the error is shown
+                // and the scan is abandoned.
                 DeltaID.DatosXml(dc, ref xml, ref datos, out bool existia);
 
                 if (!existia)
@@ -812,8 +819,9 @@ namespace Modulo_GestionVisitas
                         dc.PAC_Personas.InsertOnSubmit(datos);
                         dc.SubmitChanges();
                     }
-                    catch(Exception)
+                    catch(Exception exc)
                     {
+                        PGMessageBox.Avisar(exc.Message, "Error Guardando");
                         return;
                     }
                 }
@@ -824,6 +832,7 @@ namespace Modulo_GestionVisitas
 
                 var control = new ControlVisitaPersona(MiEntidad.DC, new VIS_VisitaPersona(), ID_Perfil);
                 control.NuevoVisitante += Control_NuevoVisitante;
+                control.NuevaFecha += Control_NuevaFechaVisita;
                 _FLVisitas.Controls.Add(control);
                 control.Rellenar(datos.Documento);
 
@@ -952,6 +961,8 @@ namespace Modulo_GestionVisitas
             {
                 components.Dispose();
             }
+            if (disposing)
+                _TimerActualizarVehiculo.Dispose();
             base.Dispose(disposing);
         }
 
