@@ -78,9 +78,12 @@ namespace Modulo_GestionVisitas.ControlesVisitas
 						.ToList())
 					{
 						// Comparing the IDs as strings works the same whether or not the key types
-						// match. FirstOrDefault gives null when no resource is found, and the
-						// following lines then throw into the catch, which ends the whole loop.
+						// match. A reader row whose resource no longer exists is skipped.
 						BD.REC_Recurso recurso = DC.REC_Recursos.Where(r => r.ID.ToString() == rec.IDRecurso.ToString()).ToList().FirstOrDefault();
+						if (recurso == null)
+						{
+							continue;
+						}
 
 						PGTextoCompuesto info = new PGTextoCompuesto();
 						info.Titulo = $"{recurso.REC_TipoRecurso.Nombre} {recurso.NSerie}";
@@ -507,25 +510,25 @@ namespace Modulo_GestionVisitas.ControlesVisitas
 									}
 									SCNObjeto_Imagen icono = new SCNObjeto_Imagen(PGUtilidades.GenerarBitmapDeImagen(img, _TamImagenRowGrid));
 									objeto.Seleccionado = true;
-									if (objeto.Ancho <= _TamImagenRowGrid.Width)
+									Size tamIcono = _TamImagenRowGrid;
+									if (objeto.Ancho <= tamIcono.Width)
 									{
 										// The icon is shrunk to fit the zone, keeping its
 										// proportions and leaving 10 units of margin. For example,
 										// 56x56 on a zone 40 wide becomes Height 56*(30/56)=30 and
-										// Width 30. _TamImagenRowGrid is a field, so the shrunken
-										// size carries over to every later icon and zone until the
-										// form is recreated.
-										_TamImagenRowGrid.Height = (int)(_TamImagenRowGrid.Height * ((objeto.Ancho - 10f) / _TamImagenRowGrid.Width));
-										_TamImagenRowGrid.Width = (int)objeto.Ancho - 10;
+										// Width 30. Only this icon's copy of the size shrinks; the
+										// next icon starts again from _TamImagenRowGrid.
+										tamIcono.Height = (int)(tamIcono.Height * ((objeto.Ancho - 10f) / tamIcono.Width));
+										tamIcono.Width = (int)objeto.Ancho - 10;
 									}
-									else if (objeto.Alto <= _TamImagenRowGrid.Height)
+									else if (objeto.Alto <= tamIcono.Height)
 									{
-										_TamImagenRowGrid.Width = (int)(_TamImagenRowGrid.Width * ((objeto.Alto - 10f) / _TamImagenRowGrid.Height));
-										_TamImagenRowGrid.Height = (int)objeto.Alto - 10;
+										tamIcono.Width = (int)(tamIcono.Width * ((objeto.Alto - 10f) / tamIcono.Height));
+										tamIcono.Height = (int)objeto.Alto - 10;
 									}
 									// Centres the icon inside the zone. For example, a zone of
 									// 100x80 with a 56x56 icon gives an origin of (22, 12).
-									icono.Area = new RectangleF((objeto.Ancho - _TamImagenRowGrid.Width) / 2f, (objeto.Alto - _TamImagenRowGrid.Height) / 2f, _TamImagenRowGrid.Width, _TamImagenRowGrid.Height);
+									icono.Area = new RectangleF((objeto.Ancho - tamIcono.Width) / 2f, (objeto.Alto - tamIcono.Height) / 2f, tamIcono.Width, tamIcono.Height);
 									icono.ID = r.ID;
 									icono.Seleccionable = true;
 									objeto.AñadirHijo(icono);
@@ -873,8 +876,7 @@ namespace Modulo_GestionVisitas.ControlesVisitas
 		}
 
 		/// <summary>
-		/// Keys are node.Index, the position among siblings, so nodes at the same position under
-		/// different parents share one entry. A missing key throws, and the catch returns true,
+		/// Keys are the IDs of the nodes' zones. A missing key throws, and the catch returns true,
 		/// which allows expanding the node.
 		/// </summary>
 		private bool EstadoAnteriorNodo(TreeNode node)
@@ -882,9 +884,9 @@ namespace Modulo_GestionVisitas.ControlesVisitas
 			try
 			{
 
-				if (EstadosNodos[node.Index])
+				if (EstadosNodos[(node.Tag as BD.PLA_Zona).ID])
 				{
-					EstadosNodos.Remove(node.Index);
+					EstadosNodos.Remove((node.Tag as BD.PLA_Zona).ID);
 					return false;
 				}
 				else
@@ -910,11 +912,11 @@ namespace Modulo_GestionVisitas.ControlesVisitas
 					pgArbolZonas.NodoSeleccionado = pgArbolZonas.BuscarObjetoEnArbol(zona);
 					pgArbolZonas.Focus();
 
-					// Expands the node and records it once. The next time the same index is
+					// Expands the node and records its zone once. The next time the same zone is
 					// checked, its entry is removed and false is returned.
 					if (!pgArbolZonas.NodoSeleccionado.IsExpanded && EstadoAnteriorNodo(pgArbolZonas.NodoSeleccionado))
 					{
-						EstadosNodos.Add(pgArbolZonas.NodoSeleccionado.Index, true);
+						EstadosNodos.Add(zona.ID, true);
 						pgArbolZonas.NodoSeleccionado.Expand();
 					}
 				}
@@ -1082,6 +1084,11 @@ namespace Modulo_GestionVisitas.ControlesVisitas
 			if (disposing && components != null)
 			{
 				components.Dispose();
+			}
+			if (disposing && _DC != null)
+			{
+				_DC.Dispose();
+				_ListaImagenes?.Dispose();
 			}
 			base.Dispose(disposing);
 		}
