@@ -69,7 +69,10 @@ namespace Modulo_GestionVisitas
                         (ventana as FEntidad_Visita).Actualizar();
                 }
                 else
+                {
                     FormRegistrar.Dispose();
+                    Dialogo.Dispose();
+                }
             }
         }
         /// <summary>
