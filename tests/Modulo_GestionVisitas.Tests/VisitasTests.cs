@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Diagnostics;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -235,6 +236,79 @@ namespace Modulo_GestionVisitas.Tests
         }
 
         [Fact]
+        public void Guardar_avisa_del_cambio_de_accesos_tambien_al_visitante_quitado()
+        {
+            PAC_Persona quitada = Usuario.NuevaPersona("Quitada"), nueva = Usuario.NuevaPersona("Entra");
+            int id = Usuario.VisitaAbierta(quitada);
+            using (var a = new Anfitrion())
+            using (var oyente = new Oyente<PAComun.ModuloGestionAccesos.Evento_CambioAccesosPersonas>())
+            {
+                var v = (FEntidad_Visita)a.Contenedor.AbrirApartado(14001);
+                v.Cargar(id);
+                Usuario.Visitante(Usuario.Filas(v)[0], "");
+                Usuario.Visitante(Usuario.NuevaFila(v), nueva.Documento);
+                Assert.True(v.GuardarCambios(), v.MensajeEstado);
+                Assert.Equal(new[] { quitada.ID, nueva.ID }, oyente.Eventos.Single().IDPersonas.OrderBy(x => x));
+            }
+        }
+
+        [Fact]
+        public void Guardar_una_visita_con_un_visitante_sin_perfil_no_falla_tras_el_primer_envio()
+        {
+            PAC_Persona persona = Usuario.NuevaPersona("SinPerfil");
+            using (new Anfitrion())
+            {
+                var entidad = new Entidad_Visita();
+                entidad.NuevoBD();
+                entidad.BDVisita.VIS_VisitaPersonas.Single().PAC_Persona = entidad.DC.PAC_Personas.Single(p => p.ID == persona.ID);
+                entidad.GuardarBD();
+                using (var dc = new BDDataContext())
+                    Assert.Null(dc.VIS_VisitaPersonas.Single(vp => vp.IDVisita == entidad.BDVisita.ID).IDPerfil);
+            }
+        }
+
+        [Fact]
+        public void Una_visita_con_perfil_ordinario_no_lo_toma_por_temporal()
+        {
+            int id = Usuario.VisitaAbierta(Usuario.NuevaPersona("Ordinario"));
+            using (var a = new Anfitrion())
+            {
+                var v = (FEntidad_Visita)a.Contenedor.AbrirApartado(14001);
+                v.Cargar(id);
+                Assert.Empty(v.ID_Perfil);
+                Assert.True(Anfitrion.Campo<ComboBox>(Usuario.Filas(v).Single(), "_CBCaducidad").Enabled);
+            }
+        }
+
+        [Fact]
+        public void Cerrar_la_ventana_de_visita_para_sus_temporizadores()
+        {
+            PAC_Persona visitante = Usuario.NuevaPersona("Abierta"), otra = Usuario.NuevaPersona("Tecleada");
+            int id = Usuario.VisitaAbierta(visitante);
+            string matricula = "M" + Usuario.Documento();
+            using (var dc = new BDDataContext())
+            {
+                dc.VIS_Vehiculos.InsertOnSubmit(new VIS_Vehiculo { Matricula = matricula });
+                dc.SubmitChanges();
+            }
+            using (var a = new Anfitrion())
+            {
+                var v = (FEntidad_Visita)a.Contenedor.AbrirApartado(14001);
+                v.Cargar(id);
+                var entidad = (Entidad_Visita)v.Entidad;
+                ControlVisitaPersona fila = Usuario.Filas(v).Single();
+                // Typed just before the window is closed: nothing may look them up afterwards.
+                Anfitrion.Campo<TextBox>(fila, "_ENIF").Text = otra.Documento;
+                Anfitrion.Campo<TextBox>(v, "_EMatricula").Text = matricula;
+                Usuario.PulsarEnBarra(a.Contenedor, "Cerrar");
+                Assert.True(fila.IsDisposed);
+                Anfitrion.Esperar(() => false, 1500);
+                Assert.Equal(visitante.ID, fila.BDVisitaPersona.PAC_Persona.ID);
+                Assert.Null(entidad.BDVisita.VIS_Vehiculo);
+            }
+        }
+
+        [Fact]
         public void Crear_perfil_temporal_elige_lectores_en_el_selector_de_accesos()
         {
             PAC_Persona persona = Usuario.NuevaPersona("Temporal");
@@ -276,6 +350,39 @@ namespace Modulo_GestionVisitas.Tests
                     Assert.NotNull(acceso.FechaFin);
                 }
             }
+        }
+
+        [Fact]
+        public void En_el_plano_de_accesos_una_zona_estrecha_no_encoge_los_iconos_de_las_demas()
+        {
+            PAC_Persona persona = Usuario.NuevaPersona("Plano");
+            var tamaños = new List<SizeF>();
+            using (var a = new Anfitrion())
+            {
+                var v = (FEntidad_Visita)a.Contenedor.AbrirApartado(14001);
+                v.Cargar(null);
+                ControlVisitaPersona fila = Usuario.Visitante(Usuario.Filas(v).Single(), persona.Documento, null);
+                a.AlAbrirse(f =>
+                {
+                    TreeView arbol = Anfitrion.Todos<TreeView>(f).FirstOrDefault();
+                    PAComun.Zonas.PAVisorPlano visor = Anfitrion.Todos<PAComun.Zonas.PAVisorPlano>(f).FirstOrDefault();
+                    if (arbol == null || arbol.Nodes.Count == 0 || visor == null)
+                        return false;
+                    // The plan pane narrowed: the site's two buildings side by side are narrower than an icon.
+                    visor.Dock = DockStyle.None;
+                    visor.Size = new Size(130, 300);
+                    Func<TreeNodeCollection, IEnumerable<TreeNode>> nodos = null;
+                    nodos = n => n.Cast<TreeNode>().SelectMany(x => new[] { x }.Concat(nodos(x.Nodes)));
+                    foreach (string zona in new[] { "Oficinas", "Recinto", "Garita principal" })
+                        arbol.SelectedNode = nodos(arbol.Nodes).First(x => x.Text == zona);
+                    tamaños.AddRange(visor.Escena.Objetos.SelectMany(o => o.Hijos).Select(i => i.Area.Size));
+                    return Usuario.Pulsar(f, "Cancelar");
+                });
+                var combo = Anfitrion.Campo<ComboBox>(fila, "_CBPerfil");
+                combo.SelectedItem = combo.Items.Cast<ACC_Perfil>().Single(p => p.Nombre == "Crear Perfil Temporal");
+            }
+            // The gate zone alone is wide enough for its four readers at full size.
+            Assert.Equal(Enumerable.Repeat(new SizeF(56, 56), 4), tamaños);
         }
 
         [Fact]
