@@ -756,8 +756,7 @@ namespace Modulo_GestionVisitas
                     ev.IDPersonas = idPersonasQuitadas;
                     foreach (var bdVisitaPersona in MiEntidad.BDVisita.VIS_VisitaPersonas)
                     {
-                        if (!ev.IDPersonas.Contains(bdVisitaPersona.IDPersona))
-                            ev.IDPersonas.Add(bdVisitaPersona.IDPersona);
+                        ev.IDPersonas.Add(bdVisitaPersona.IDPersona);
                     }
 
                     if (ev.IDPersonas.Count > 0)
