@@ -40,8 +40,8 @@ namespace Modulo_GestionVisitas.Apartado_Configuracion
             this.pgControlPanelGestion1 = new PGNucleo.PGControlPanelGestion();
             this.GridLectoresSinAsignar = new PGNucleo.Controles.PGDataGridEnPanel();
             this.panel2 = new System.Windows.Forms.Panel();
-            this.kryptonButton2 = new ComponentFactory.Krypton.Toolkit.KryptonButton();
-            this.kryptonButton1 = new ComponentFactory.Krypton.Toolkit.KryptonButton();
+            this.BotonQuitar = new ComponentFactory.Krypton.Toolkit.KryptonButton();
+            this.BotonAsignar = new ComponentFactory.Krypton.Toolkit.KryptonButton();
             this.panel1.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.splitContainer1)).BeginInit();
             this.splitContainer1.Panel1.SuspendLayout();
@@ -193,27 +193,27 @@ namespace Modulo_GestionVisitas.Apartado_Configuracion
             // 
             // panel2
             // 
-            this.panel2.Controls.Add(this.kryptonButton2);
-            this.panel2.Controls.Add(this.kryptonButton1);
+            this.panel2.Controls.Add(this.BotonQuitar);
+            this.panel2.Controls.Add(this.BotonAsignar);
             resources.ApplyResources(this.panel2, "panel2");
             this.panel2.Name = "panel2";
             // 
-            // kryptonButton2
+            // BotonQuitar
             // 
-            resources.ApplyResources(this.kryptonButton2, "kryptonButton2");
-            this.kryptonButton2.Name = "kryptonButton2";
-            this.kryptonButton2.StateCommon.Content.ShortText.Font = new System.Drawing.Font("Webdings", 18F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(2)));
-            this.kryptonButton2.Tag = "";
-            this.kryptonButton2.Values.Text = resources.GetString("kryptonButton2.Values.Text");
-            this.kryptonButton2.Click += new System.EventHandler(this.kryptonButton2_Click);
+            resources.ApplyResources(this.BotonQuitar, "BotonQuitar");
+            this.BotonQuitar.Name = "BotonQuitar";
+            this.BotonQuitar.StateCommon.Content.ShortText.Font = new System.Drawing.Font("Webdings", 18F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(2)));
+            this.BotonQuitar.Tag = "";
+            this.BotonQuitar.Values.Text = resources.GetString("BotonQuitar.Values.Text");
+            this.BotonQuitar.Click += new System.EventHandler(this.BotonQuitar_Click);
             // 
-            // kryptonButton1
+            // BotonAsignar
             // 
-            resources.ApplyResources(this.kryptonButton1, "kryptonButton1");
-            this.kryptonButton1.Name = "kryptonButton1";
-            this.kryptonButton1.StateCommon.Content.ShortText.Font = new System.Drawing.Font("Webdings", 18F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(2)));
-            this.kryptonButton1.Values.Text = resources.GetString("kryptonButton1.Values.Text");
-            this.kryptonButton1.Click += new System.EventHandler(this.kryptonButton1_Click);
+            resources.ApplyResources(this.BotonAsignar, "BotonAsignar");
+            this.BotonAsignar.Name = "BotonAsignar";
+            this.BotonAsignar.StateCommon.Content.ShortText.Font = new System.Drawing.Font("Webdings", 18F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(2)));
+            this.BotonAsignar.Values.Text = resources.GetString("BotonAsignar.Values.Text");
+            this.BotonAsignar.Click += new System.EventHandler(this.BotonAsignar_Click);
             // 
             // VEditarPuestoEntrada
             // 
@@ -251,7 +251,7 @@ namespace Modulo_GestionVisitas.Apartado_Configuracion
         private PGNucleo.PGControlPanelGestion pgControlPanelGestion1;
         private PGNucleo.Controles.PGDataGridEnPanel GridLectoresSinAsignar;
         private System.Windows.Forms.Panel panel2;
-        private ComponentFactory.Krypton.Toolkit.KryptonButton kryptonButton2;
-        private ComponentFactory.Krypton.Toolkit.KryptonButton kryptonButton1;
+        private ComponentFactory.Krypton.Toolkit.KryptonButton BotonQuitar;
+        private ComponentFactory.Krypton.Toolkit.KryptonButton BotonAsignar;
     }
 }

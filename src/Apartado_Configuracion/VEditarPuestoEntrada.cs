@@ -90,7 +90,7 @@ namespace Modulo_GestionVisitas.Apartado_Configuracion
 		{
 		}
 
-		private void kryptonButton1_Click(object sender, EventArgs e)
+		private void BotonAsignar_Click(object sender, EventArgs e)
 		{
 			if (GridLectoresSinAsignar.SelectedRows.Count <= 0)
 				return;
@@ -105,7 +105,7 @@ namespace Modulo_GestionVisitas.Apartado_Configuracion
 			}
 		}
 
-		private void kryptonButton2_Click(object sender, EventArgs e)
+		private void BotonQuitar_Click(object sender, EventArgs e)
 		{
 			if (GridLectores.SelectedRows.Count <= 0)
 				return;

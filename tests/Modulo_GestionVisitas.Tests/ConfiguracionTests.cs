@@ -111,8 +111,8 @@ namespace Modulo_GestionVisitas.Tests
                 C<TextBox>(editor, "tbNombre").Text = nombre;
             if (mac != null)
                 C<TextBox>(editor, "tbMAC").Text = mac;
-            Mover(editor, "GridLectoresSinAsignar", "kryptonButton1", entran);
-            Mover(editor, "GridLectores", "kryptonButton2", salen);
+            Mover(editor, "GridLectoresSinAsignar", "BotonAsignar", entran);
+            Mover(editor, "GridLectores", "BotonQuitar", salen);
             return Anfitrion.PulsarBoton(f, "Aceptar");
         }
 
