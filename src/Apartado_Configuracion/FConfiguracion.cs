@@ -109,9 +109,7 @@ namespace Modulo_GestionVisitas.Apartado_Configuracion
             try
             {
 				_DC = new BDDataContext();
-				var dlo = new DataLoadOptions();
-
-				_DC.LoadOptions = dlo;
+				_DC.LoadOptions = new DataLoadOptions();
 				// All link rows are loaded once, and each reader found below either reuses its row
 				// or gets a new marker row.
 				var enlaces = _DC.VIS_PuestoEntrada_Lectors.ToList();
@@ -302,9 +300,9 @@ namespace Modulo_GestionVisitas.Apartado_Configuracion
 				var dg = new PGDialogoModal();
 				dg.CancelButton = null;
 
-				bool b = false;
+				bool rechazado = false;
 				// The dialog is shown again until the values pass both checks or the user cancels.
-				// b is true when the values are rejected.
+				// rechazado is true when the values are rejected.
 				do
 				{
 				if(dg.Mostrar(R.Apartado_Garitas_Informacion,"",ventana))
@@ -313,9 +311,9 @@ namespace Modulo_GestionVisitas.Apartado_Configuracion
 
 					// MACs must be unique across the posts in memory. The post being edited is
 					// skipped, so it can keep its own MAC.
-					b = puestos.FirstOrDefault(p => p != PuestoSeleccionado && p.MAC == ventana.MAC) != null;
+					rechazado = puestos.FirstOrDefault(p => p != PuestoSeleccionado && p.MAC == ventana.MAC) != null;
 
-					if (b) PGMessageBox.Avisar(R.YaExisteUnPuestoConEsaMAC);
+					if (rechazado) PGMessageBox.Avisar(R.YaExisteUnPuestoConEsaMAC);
 					else
 					{
 						// Any letter above 'F' rejects the MAC. For example "00-1A-2B-3C-4D-5E"
@@ -323,11 +321,11 @@ namespace Modulo_GestionVisitas.Apartado_Configuracion
 						foreach (char c in ventana.MAC)
 							if (char.IsLetter(c) && c > 'F')
 							{
-								b = true;
+								rechazado = true;
 								break;
 							}
 
-						if (b) PGMessageBox.Avisar(R.LaMACIntroducidaNoEsvalida);
+						if (rechazado) PGMessageBox.Avisar(R.LaMACIntroducidaNoEsvalida);
 						else
 						{
 							PuestoSeleccionado.Nombre = ventana.Nombre;
@@ -377,10 +375,10 @@ namespace Modulo_GestionVisitas.Apartado_Configuracion
 					// editor is cancelled.
 					if (PuestoSeleccionado.ID == 0)
 						pgControlPanelGestion1_BotonEliminarPulsado(null);
-					b = false;
+					rechazado = false;
 					break;
 				}
-			} while (b);
+			} while (rechazado);
 
 			dg.Dispose();
 
