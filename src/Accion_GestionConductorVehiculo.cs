@@ -40,7 +40,7 @@ namespace Modulo_GestionVisitas
                 }
                 string sConductorActualVisita = "";
                 if (BDVehiculo.PAC_Persona == null)
-                    sConductorActualVisita = global::Modulo_GestionVisitas.Properties.Resources.Acciones_Apartado_ActualmenteNoEstaAsignadoANingpnConductor;
+                    sConductorActualVisita = global::Modulo_GestionVisitas.Properties.Resources.Acciones_Apartado_ActualmenteNoEstaAsignadoANingunConductor;
                 else
                     sConductorActualVisita = global::Modulo_GestionVisitas.Properties.Resources.Acciones_Apartado_ConductorActual + ": " + BDVehiculo.PAC_Persona.NombreCompleto;
                 sConductorActualVisita = sConductorActualVisita + global::Modulo_GestionVisitas.Properties.Resources.Acciones_Apartado_SeleccioneUnaOpcion + ":";

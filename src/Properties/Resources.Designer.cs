@@ -62,9 +62,9 @@ namespace Modulo_GestionVisitas.Properties {
             }
         }
         
-        internal static string Acciones_Apartado_ActualmenteNoEstaAsignadoANingpnConductor {
+        internal static string Acciones_Apartado_ActualmenteNoEstaAsignadoANingunConductor {
             get {
-                return ResourceManager.GetString("Acciones_Apartado_ActualmenteNoEstaAsignadoANingpnConductor", resourceCulture);
+                return ResourceManager.GetString("Acciones_Apartado_ActualmenteNoEstaAsignadoANingunConductor", resourceCulture);
             }
         }
         
@@ -987,9 +987,9 @@ namespace Modulo_GestionVisitas.Properties {
             }
         }
         
-        internal static string FConfiguracionZonas_ConectarElRecursoAlTerminalRecomendadoCuyoNpme_Etc {
+        internal static string FConfiguracionZonas_ConectarElRecursoAlTerminalRecomendadoCuyoNombre_Etc {
             get {
-                return ResourceManager.GetString("FConfiguracionZonas_ConectarElRecursoAlTerminalRecomendadoCuyoNpme_Etc", resourceCulture);
+                return ResourceManager.GetString("FConfiguracionZonas_ConectarElRecursoAlTerminalRecomendadoCuyoNombre_Etc", resourceCulture);
             }
         }
         
