@@ -38,19 +38,19 @@ namespace Modulo_GestionVisitas
                     PGMessageBox.Avisar(global::Modulo_GestionVisitas.Properties.Resources.Acciones_Apartado_LosDatosDelVehiculoYaNoExistenEnLaBaseDeDatos);
                     return;
                 }
-                string sConductorActualVisita = "";
+                string sConductorActual = "";
                 if (BDVehiculo.PAC_Persona == null)
-                    sConductorActualVisita = global::Modulo_GestionVisitas.Properties.Resources.Acciones_Apartado_ActualmenteNoEstaAsignadoANingunConductor;
+                    sConductorActual = global::Modulo_GestionVisitas.Properties.Resources.Acciones_Apartado_ActualmenteNoEstaAsignadoANingunConductor;
                 else
-                    sConductorActualVisita = global::Modulo_GestionVisitas.Properties.Resources.Acciones_Apartado_ConductorActual + ": " + BDVehiculo.PAC_Persona.NombreCompleto;
-                sConductorActualVisita = sConductorActualVisita + global::Modulo_GestionVisitas.Properties.Resources.Acciones_Apartado_SeleccioneUnaOpcion + ":";
+                    sConductorActual = global::Modulo_GestionVisitas.Properties.Resources.Acciones_Apartado_ConductorActual + ": " + BDVehiculo.PAC_Persona.NombreCompleto;
+                sConductorActual = sConductorActual + global::Modulo_GestionVisitas.Properties.Resources.Acciones_Apartado_SeleccioneUnaOpcion + ":";
                 List<string> Opciones = new List<string>();
                 Opciones.Add(global::Modulo_GestionVisitas.Properties.Resources.Acciones_Apartado_AsignarNuevoConductor);
                 // The remove option is offered only when a driver exists, so option index 1 always
                 // means removal.
                 if (BDVehiculo.PAC_Persona != null)
                     Opciones.Add(global::Modulo_GestionVisitas.Properties.Resources.Acciones_Apartado_QuitaAlConductorActual);
-                int? Opcion = PGDialogoModal.PedirOpcion(global::Modulo_GestionVisitas.Properties.Resources.Acciones_Apartado_ConductorDelVehiculo, sConductorActualVisita, null, Opciones, 0);
+                int? Opcion = PGDialogoModal.PedirOpcion(global::Modulo_GestionVisitas.Properties.Resources.Acciones_Apartado_ConductorDelVehiculo, sConductorActual, null, Opciones, 0);
                 // A cancelled dialog returns null and nothing is saved.
                 if (!Opcion.HasValue)
                     return;

@@ -37,17 +37,17 @@ namespace Modulo_GestionVisitas
                 }
 
                 // Filtering is locked so the report cannot be widened beyond this vehicle.
-                PGConfigBuscador BuscadorVisitas = Buscadores.HistoricoConductorVehiculos;
-                BuscadorVisitas.BuscarAlIniciar = true;
-                BuscadorVisitas.PermitirConfigurarBusqueda = false;
-                (BuscadorVisitas as PGConfigBuscadorSQL).VistaSQL += " WHERE V.ID = " + idEntidad.Value.ToString();
+                PGConfigBuscador BuscadorHistorico = Buscadores.HistoricoConductorVehiculos;
+                BuscadorHistorico.BuscarAlIniciar = true;
+                BuscadorHistorico.PermitirConfigurarBusqueda = false;
+                (BuscadorHistorico as PGConfigBuscadorSQL).VistaSQL += " WHERE V.ID = " + idEntidad.Value.ToString();
                 PGVisorInformes Visor = new PGVisorInformes();
                 Visor.MostrarBuscador = false;
                 Visor.PermitirCambiarDeInforme = false;
                 // Disposing the viewer after the modal dialog closes releases its form resources.
                 using (Visor)
                 {
-                    Visor.CargarInforme(BuscadorVisitas, null);
+                    Visor.CargarInforme(BuscadorHistorico, null);
                     Visor.EjecutarBusqueda();
                     Visor.ShowDialog();
                 }
