@@ -54,9 +54,7 @@ namespace Modulo_GestionVisitas
 		/// <remarks>Devuelve false en caso de que no pase la validacion</remarks>
 		public bool ValidarControles()
 		{
-            bool valida = true;
-
-            return valida;
+            return true;
 		}
         /// <summary>Refresca los controles que muestran datos del conductor</summary>
         internal void ActualizarConductor(int? idPersona)

@@ -187,7 +187,7 @@ namespace Modulo_GestionVisitas
                 inf = new PGVistaInforme();
                 // The buscador is assigned before Nombre and Descripcion, because both are copied
                 // from its Titulo and Descripcion.
-                inf.ConfigBuscador = (Buscadores.VIS_VisitasContratasEntradaSalida());
+                inf.ConfigBuscador = Buscadores.VIS_VisitasContratasEntradaSalida();
                 inf.Nombre = inf.ConfigBuscador.Titulo;
                 inf.Descripcion = inf.ConfigBuscador.Descripcion;
                 inf.ID = 14005;
