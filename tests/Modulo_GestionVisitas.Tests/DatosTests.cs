@@ -69,7 +69,7 @@ namespace Modulo_GestionVisitas.Tests
                 dc.SubmitChanges();
                 int idUltimo = dc.ACC_Accesos.Single(x => x.IDPersona == persona.ID && x.IDRecurso == 2).ID;
 
-                // The exact text of FGarita.3.cs (CargarListaVisitasContratasEnInterior), read by position as it does.
+                // The exact text of FGarita.Carga.cs (CargarListaVisitasContratasEnInterior), read by position as it does.
                 string consulta = @"SELECT IDPersona, IDAcceso, UltimaFecha, IDlector FROM(      SELECT IDPersona, ID AS IDAcceso, Fecha AS UltimaFecha, IDRecurso AS IDlector, 
             ROW_NUMBER() OVER (PARTITION BY IDPersona ORDER BY Fecha DESC) AS rn      FROM ACC_ACCESO      WHERE  idPersona IS NOT NULL AND IDRecurso IS NOT NULL ) AS T WHERE rn = 1 ";
                 DataRow fila = Assert.Single(dc.EjecutarConsultaSQL(consulta).AsEnumerable(), r => r.Field<int>(0) == persona.ID);
@@ -85,7 +85,7 @@ namespace Modulo_GestionVisitas.Tests
                 // Entity 2 (Javier) has his documents; entity 3 (Sergio) lacks the medical check (type 6).
                 foreach ((int idEntidad, string esperado) in new[] { (2, "5:1:False 6:1:False 7:4:False"), (3, "5:1:False 6:4:True 7:4:False") })
                 {
-                    // The exact text of FGarita.8.cs (CargarDocsEntidad).
+                    // The exact text of FGarita.EventosContratas.cs (CargarDocsEntidad).
                     string consulta = $@"
                     select distinct e.*,estado.Nombre, t.Nombre as SituacionDocumento,n.Nombre, de.Nombre 
                     FROM CTT_EntidadTiposDocActuales({idEntidad}) e 
@@ -132,7 +132,7 @@ namespace Modulo_GestionVisitas.Tests
                     Assert.Equal((int)TipoRecurso.Tarjeta, t.IDTipoRecurso);
                     Assert.Null(t.IDPersona);
                     Assert.NotNull(Assert.Single(t.REC_HistoricoAsignacionRecursos).FechaFin);
-                    // How the gate finds a card's last holder (FGarita.2.cs, return desk).
+                    // How the gate finds a card's last holder (FGarita.ReceptorEventos.cs, return desk).
                     Assert.Equal(idPersona, t.REC_HistoricoAsignacionRecursos.Where(x => x.PAC_Persona != null).OrderByDescending(x => x.Fecha).First().IDPersona);
                 });
             }
@@ -141,7 +141,7 @@ namespace Modulo_GestionVisitas.Tests
         [Fact]
         public void Los_nombres_de_accion_de_los_emisores_llegan_a_la_rama_del_receptor()
         {
-            // Entidad_Visita and Accion_RegistrarSalidaVisita send these; FGarita.2.cs tests Insertar and Modificar.
+            // Entidad_Visita and Accion_RegistrarSalidaVisita send these; FGarita.ReceptorEventos.cs tests Insertar and Modificar.
             Assert.Equal(new[] { Accion.Insertar, Accion.Insertar }, new[] { Accion.Nueva, Accion.Creacion });
             Assert.Equal(new[] { Accion.Modificar, Accion.Modificar }, new[] { Accion.GuardarVisita, Accion.Edicion });
             Assert.NotEqual(Accion.Insertar, Accion.Modificar);
