@@ -514,7 +514,7 @@ namespace Modulo_GestionVisitas
 		/// <summary>
 		/// Abre la ventana para crear una visita nueva.
 		/// </summary>
-		private void pgControlPanelGestion1_BotonNuevoPulsado(object sender)
+		private void _PanelBuscarVisitas_BotonNuevoPulsado(object sender)
 		{
       using (FEntidad_Visita entidad = new FEntidad_Visita())
       {
@@ -607,7 +607,7 @@ namespace Modulo_GestionVisitas
 		#endregion
 
 		#region Escanear Inicio
-		private void _BEscanear_Click(object sender, EventArgs e)
+		private void _BEscanearDoc_Vis_Click(object sender, EventArgs e)
 		{
 			DeltaID.LeeDocumento(ProcesaXmlVis);
 		}

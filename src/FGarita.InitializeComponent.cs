@@ -251,7 +251,7 @@ namespace Modulo_GestionVisitas
             resources.ApplyResources(_BEscanearDoc_Vis, "_BEscanearDoc_Vis");
             _BEscanearDoc_Vis.Name = "_BEscanearDoc_Vis";
             _BEscanearDoc_Vis.Values.Text = resources.GetString("_BEscanearDoc_Vis.Values.Text");
-            _BEscanearDoc_Vis.Click += new System.EventHandler(_BEscanear_Click);
+            _BEscanearDoc_Vis.Click += new System.EventHandler(_BEscanearDoc_Vis_Click);
             // 
             // _LNoHayCoincidenciasVis
             // 
@@ -406,7 +406,7 @@ namespace Modulo_GestionVisitas
             _PanelBuscarVisitas.Imagen = null;
             _PanelBuscarVisitas.Name = "_PanelBuscarVisitas";
             _PanelBuscarVisitas.SoloLectura = false;
-            _PanelBuscarVisitas.BotonNuevoPulsado += new PGNucleo.PGControlPanelGestion.Delegate_BotonPulsado(pgControlPanelGestion1_BotonNuevoPulsado);
+            _PanelBuscarVisitas.BotonNuevoPulsado += new PGNucleo.PGControlPanelGestion.Delegate_BotonPulsado(_PanelBuscarVisitas_BotonNuevoPulsado);
             _PanelBuscarVisitas.BotonExtra1Pulsado += new PGNucleo.PGControlPanelGestion.Delegate_BotonPulsado(_PanelBuscarVisitas_BotonExtra1Pulsado);
             // 
             // kryptonButton1
