@@ -619,7 +619,7 @@ namespace Modulo_GestionVisitas
 			{
 				// Only the document number is used: it becomes the visit filter text. The person
 				// is not saved.
-				DeltaID.DatosXml(dc, ref xml, ref nuevaPers, out bool esPermsente);
+				DeltaID.DatosXml(dc, ref xml, ref nuevaPers, out bool existia);
 			}
 
 			_EFiltroVis.Text = nuevaPers.Documento;
