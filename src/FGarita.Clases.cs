@@ -86,7 +86,7 @@ namespace Modulo_GestionVisitas
                 ID = v.ID;
                 // Counts a visit as having cards when any of its visitors owns at least one
                 // resource of type -2.
-                UpdateVisita(v, v.VIS_VisitaPersonas.Any(x => x.PAC_Persona.REC_Recursos.Where(r => r.IDTipoRecurso == -2).Count() > 0));
+                UpdateVisita(v, v.VIS_VisitaPersonas.Any(x => x.PAC_Persona.REC_Recursos.Where(r => r.IDTipoRecurso == (int)TipoRecurso.Tarjeta).Count() > 0));
             }
 
             public VisitaHoy(VIS_Visita v, bool hayTarjetasAsociadas)
@@ -158,7 +158,7 @@ namespace Modulo_GestionVisitas
             /// </summary>
             public bool UpdateVisita(VIS_Visita v)
             {
-                return UpdateVisita(v, v.VIS_VisitaPersonas.Any(x => x.PAC_Persona.REC_Recursos.Where(r => r.IDTipoRecurso == -2).Count() > 0));
+                return UpdateVisita(v, v.VIS_VisitaPersonas.Any(x => x.PAC_Persona.REC_Recursos.Where(r => r.IDTipoRecurso == (int)TipoRecurso.Tarjeta).Count() > 0));
             }
         }
 

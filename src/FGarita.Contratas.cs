@@ -114,7 +114,7 @@ namespace Modulo_GestionVisitas
                 // Tipo 3 is recorded as the own-employee kind and every other type as external,
                 // which matches the Tipo 3 test in SalidaContrataDesdeBoton and
                 // MostrarInfoContrata.
-                this.EntradaContrata(entidad.CTT_Empleados[0].IDPersona, entidadBD.Nombre, entidadBD.Documento, empresa.Nombre, DateTime.Now, "", "", true, entidad.Tipo == 3 ? EnInterior.TipoEnInterior.EmpleadoPropio : EnInterior.TipoEnInterior.EmpleadoExterno);
+                this.EntradaContrata(entidad.CTT_Empleados[0].IDPersona, entidadBD.Nombre, entidadBD.Documento, empresa.Nombre, DateTime.Now, "", "", true, entidad.Tipo == TipoEntidad.ContrataEmpleado ? EnInterior.TipoEnInterior.EmpleadoPropio : EnInterior.TipoEnInterior.EmpleadoExterno);
             }
         }
         /// <summary>
@@ -194,7 +194,7 @@ namespace Modulo_GestionVisitas
                     CTT_Entidad entidad = dc.CTT_Entidads.FirstOrDefault(x => x.ID == idEntidad);
                     // The access record is created only for Tipo 3 entities, but the person is
                     // always removed from the interior list.
-                    if (entidad.Tipo == 3)
+                    if (entidad.Tipo == TipoEntidad.ContrataEmpleado)
                     {
                         // Se genera la salida
                         CrearAccesoDesdeBoton(entidad.CTT_Empleados[0].PAC_Persona, dc, false);
@@ -344,7 +344,7 @@ namespace Modulo_GestionVisitas
             List<CTT_Empresa> lEmpresas = new List<CTT_Empresa>();
             // Only Tipo 3 entities get a company list. Other types pass an empty list to the
             // access check.
-            if (entidad.Tipo == 3)
+            if (entidad.Tipo == TipoEntidad.ContrataEmpleado)
             {
                 lEmpresas = this.MostrarInfoEmpleado(entidad);
             }
@@ -385,9 +385,9 @@ namespace Modulo_GestionVisitas
             }
             // The card code is read from the first resource of type -2, and its configuration is
             // assumed to be an RFID device.
-            if (empleado.PAC_Persona.REC_Recursos.Any(x => x.IDTipoRecurso == -2))
+            if (empleado.PAC_Persona.REC_Recursos.Any(x => x.IDTipoRecurso == (int)TipoRecurso.Tarjeta))
             {
-                this._LTarjetaEmpleado.Text = (empleado.PAC_Persona.REC_Recursos.First(x => x.IDTipoRecurso == -2).LeerConfiguracion() as PAComun.ConfiguracionRecursosXML.Dispositivo_RFID).CodigoRFID;
+                this._LTarjetaEmpleado.Text = (empleado.PAC_Persona.REC_Recursos.First(x => x.IDTipoRecurso == (int)TipoRecurso.Tarjeta).LeerConfiguracion() as PAComun.ConfiguracionRecursosXML.Dispositivo_RFID).CodigoRFID;
             }
             else
             {

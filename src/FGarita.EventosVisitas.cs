@@ -348,9 +348,9 @@ namespace Modulo_GestionVisitas
 							// Each call takes one resource of this type away from the person. The
 							// loop ends only when none remain, so every call must remove the
 							// resource it is given from REC_Recursos.
-							while (visitaPersona.PAC_Persona.REC_Recursos.Count(x => x.IDTipoRecurso == -2) > 0)
+							while (visitaPersona.PAC_Persona.REC_Recursos.Count(x => x.IDTipoRecurso == (int)TipoRecurso.Tarjeta) > 0)
 							{
-								AsignacionRecurso.AsignarRecursoPersona(visitaPersona.PAC_Persona.REC_Recursos.First(x => x.IDTipoRecurso == -2), null, true);
+								AsignacionRecurso.AsignarRecursoPersona(visitaPersona.PAC_Persona.REC_Recursos.First(x => x.IDTipoRecurso == (int)TipoRecurso.Tarjeta), null, true);
 							}
 
 							dc.SubmitChanges();

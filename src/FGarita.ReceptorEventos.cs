@@ -317,7 +317,7 @@ namespace Modulo_GestionVisitas
                         // throws for codes shorter than 8.
                         if (pt.CodigoTarjeta.Contains("TT"))
                         {
-                            recTar = dc.VREC_CodigoRecursos.FirstOrDefault(x => x.Codigo.EndsWith(pt.CodigoTarjeta.Substring(0, 8)) && x.IDTipoRecurso == -31);
+                            recTar = dc.VREC_CodigoRecursos.FirstOrDefault(x => x.Codigo.EndsWith(pt.CodigoTarjeta.Substring(0, 8)) && x.IDTipoRecurso == (int)TipoRecurso.TAG);
                         }
                         else
                         {
@@ -342,7 +342,7 @@ namespace Modulo_GestionVisitas
                                         GuardarLogEspecial("25");
                                         break;
                                     }
-                                case -31:
+                                case (int)TipoRecurso.TAG:
                                     {
                                         // Any failure resolving a vehicle tag, including a missing
                                         // tag row, leaves pc null, so the reading is ignored.
