@@ -509,7 +509,7 @@ namespace Modulo_GestionVisitas
                 PAEvento_RecursoModificado pe = evento as PAEvento_RecursoModificado;
                 // Changes to the listed resource types make the reader list reload, so that suffix
                 // matching uses current readers.
-                if ((int)pe.IDTipoRecurso == -21 || (int)pe.IDTipoRecurso == -22 || (int)pe.IDTipoRecurso == -24)
+                if (pe.IDTipoRecurso == -21 || pe.IDTipoRecurso == -22 || pe.IDTipoRecurso == -24)
                 {
                     using (BDDataContext dc = new BDDataContext())
                     {
