@@ -99,7 +99,7 @@ namespace Modulo_GestionVisitas
             // columns come first, then the state name, the document situation, the type name and
             // the entity name. A change to the columns returned by CTT_EntidadTiposDocActuales
             // shifts indexes 8 to 11 and breaks the mapping.
-            var consultaResultado = db.EjecutarConsultaSQL(consulta).AsEnumerable().Select(row => new DocumentosEntidad()
+            return db.EjecutarConsultaSQL(consulta).AsEnumerable().Select(row => new DocumentosEntidad()
             {
                 IDEntidad = row.Field<int>(0),          
                 IDTipoDocumento = row.Field<int>(1),
@@ -111,8 +111,6 @@ namespace Modulo_GestionVisitas
                 NombreTipoEntidad = row.Field<string>(10),
                 NombreEntidad = row.Field<string>(11)         
             }).ToList();
-
-            return consultaResultado;
         }
 
         private void _BSeleccionarCont_Click(object sender, EventArgs e)
