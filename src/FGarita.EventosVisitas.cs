@@ -326,7 +326,7 @@ namespace Modulo_GestionVisitas
 						if (visitaPersona != null)
 						{
 							// End dates are set one second in the past so the access profile is
-							// already expired when it is submitted. Line 332 reads this same value
+							// already expired when it is submitted. The event below reads this same value
 							// back, so the server event carries the exact end time that was
 							// stored.
 							visitaPersona.PAC_Persona.ACC_Persona.FechaFin = DateTime.Now.AddSeconds(-1);
