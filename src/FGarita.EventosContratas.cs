@@ -250,7 +250,7 @@ namespace Modulo_GestionVisitas
             _LTarjetaEmpleado.Text = "";
         }
 
-        private void kryptonButton1_Click(object sender, EventArgs e)
+        private void _BLimpiarVis_Click(object sender, EventArgs e)
         {
             _TimerVis.Stop();
             _EFiltroVis.Text = "";
@@ -260,7 +260,7 @@ namespace Modulo_GestionVisitas
             _TimerVis.Start();
         }
 
-        private void kryptonButton2_Click(object sender, EventArgs e)
+        private void _BLimpiarCont_Click(object sender, EventArgs e)
         {
             _TimerCont.Stop();
             // The contractor timer is paused so a tick cannot search the text before it is

@@ -53,7 +53,7 @@ namespace Modulo_GestionVisitas
             Col_Garita = new ComponentFactory.Krypton.Toolkit.KryptonDataGridViewTextBoxColumn();
             pgFlowLayoutPanel1 = new PGNucleo.PGFlowLayoutPanel();
             _PanelBuscarVisitas = new PGNucleo.PGControlPanelGestion();
-            kryptonButton1 = new ComponentFactory.Krypton.Toolkit.KryptonButton();
+            _BLimpiarVis = new ComponentFactory.Krypton.Toolkit.KryptonButton();
             _PanelBusquedaVis = new PGNucleo.PGFlowLayoutPanel();
             _PanelVisita = new PGNucleo.PGControlPanelGestion();
             _LHoraSalidaVis = new ComponentFactory.Krypton.Toolkit.KryptonLabel();
@@ -94,7 +94,7 @@ namespace Modulo_GestionVisitas
             Col_FechaFin = new ComponentFactory.Krypton.Toolkit.KryptonDataGridViewTextBoxColumn();
             pgFlowLayoutPanel2 = new PGNucleo.PGFlowLayoutPanel();
             _PanelInfoContrata = new PGNucleo.PGControlPanelGestion();
-            kryptonButton2 = new ComponentFactory.Krypton.Toolkit.KryptonButton();
+            _BLimpiarCont = new ComponentFactory.Krypton.Toolkit.KryptonButton();
             _BEscanearDoc_Contratas = new ComponentFactory.Krypton.Toolkit.KryptonButton();
             _EBuscar_Contratas = new ComponentFactory.Krypton.Toolkit.KryptonTextBox();
             _LNoHayCoincidenciasCont = new ComponentFactory.Krypton.Toolkit.KryptonLabel();
@@ -397,7 +397,7 @@ namespace Modulo_GestionVisitas
             _PanelBuscarVisitas.BotonNuevoVisible = true;
             _PanelBuscarVisitas.BotonSubirEnabled = true;
             _PanelBuscarVisitas.BotonSubirVisible = false;
-            _PanelBuscarVisitas.Controls.Add(kryptonButton1);
+            _PanelBuscarVisitas.Controls.Add(_BLimpiarVis);
             _PanelBuscarVisitas.Controls.Add(_BSeleccionarVis);
             _PanelBuscarVisitas.Controls.Add(_LHayCoincidenciasVis);
             _PanelBuscarVisitas.Controls.Add(_EFiltroVis);
@@ -409,15 +409,15 @@ namespace Modulo_GestionVisitas
             _PanelBuscarVisitas.BotonNuevoPulsado += new PGNucleo.PGControlPanelGestion.Delegate_BotonPulsado(_PanelBuscarVisitas_BotonNuevoPulsado);
             _PanelBuscarVisitas.BotonExtra1Pulsado += new PGNucleo.PGControlPanelGestion.Delegate_BotonPulsado(_PanelBuscarVisitas_BotonExtra1Pulsado);
             // 
-            // kryptonButton1
+            // _BLimpiarVis
             // 
-            resources.ApplyResources(kryptonButton1, "kryptonButton1");
-            kryptonButton1.Name = "kryptonButton1";
-            ToolTipVentana.SetTexto(kryptonButton1, resources.GetString("kryptonButton1.Texto"));
-            ToolTipVentana.SetTitulo(kryptonButton1, resources.GetString("kryptonButton1.Titulo"));
-            kryptonButton1.Values.Image = global::Modulo_GestionVisitas.Properties.Resources.Deshacer;
-            kryptonButton1.Values.Text = resources.GetString("kryptonButton1.Values.Text");
-            kryptonButton1.Click += new System.EventHandler(kryptonButton1_Click);
+            resources.ApplyResources(_BLimpiarVis, "_BLimpiarVis");
+            _BLimpiarVis.Name = "_BLimpiarVis";
+            ToolTipVentana.SetTexto(_BLimpiarVis, resources.GetString("_BLimpiarVis.Texto"));
+            ToolTipVentana.SetTitulo(_BLimpiarVis, resources.GetString("_BLimpiarVis.Titulo"));
+            _BLimpiarVis.Values.Image = global::Modulo_GestionVisitas.Properties.Resources.Deshacer;
+            _BLimpiarVis.Values.Text = resources.GetString("_BLimpiarVis.Values.Text");
+            _BLimpiarVis.Click += new System.EventHandler(_BLimpiarVis_Click);
             // 
             // _PanelBusquedaVis
             // 
@@ -820,7 +820,7 @@ namespace Modulo_GestionVisitas
             _PanelInfoContrata.BotonNuevoVisible = false;
             _PanelInfoContrata.BotonSubirEnabled = true;
             _PanelInfoContrata.BotonSubirVisible = false;
-            _PanelInfoContrata.Controls.Add(kryptonButton2);
+            _PanelInfoContrata.Controls.Add(_BLimpiarCont);
             _PanelInfoContrata.Controls.Add(_BEscanearDoc_Contratas);
             _PanelInfoContrata.Controls.Add(_EBuscar_Contratas);
             _PanelInfoContrata.Controls.Add(_LNoHayCoincidenciasCont);
@@ -830,15 +830,15 @@ namespace Modulo_GestionVisitas
             _PanelInfoContrata.Name = "_PanelInfoContrata";
             _PanelInfoContrata.SoloLectura = false;
             // 
-            // kryptonButton2
+            // _BLimpiarCont
             // 
-            resources.ApplyResources(kryptonButton2, "kryptonButton2");
-            kryptonButton2.Name = "kryptonButton2";
-            ToolTipVentana.SetTexto(kryptonButton2, resources.GetString("kryptonButton2.Texto"));
-            ToolTipVentana.SetTitulo(kryptonButton2, resources.GetString("kryptonButton2.Titulo"));
-            kryptonButton2.Values.Image = global::Modulo_GestionVisitas.Properties.Resources.Deshacer;
-            kryptonButton2.Values.Text = resources.GetString("kryptonButton2.Values.Text");
-            kryptonButton2.Click += new System.EventHandler(kryptonButton2_Click);
+            resources.ApplyResources(_BLimpiarCont, "_BLimpiarCont");
+            _BLimpiarCont.Name = "_BLimpiarCont";
+            ToolTipVentana.SetTexto(_BLimpiarCont, resources.GetString("_BLimpiarCont.Texto"));
+            ToolTipVentana.SetTitulo(_BLimpiarCont, resources.GetString("_BLimpiarCont.Titulo"));
+            _BLimpiarCont.Values.Image = global::Modulo_GestionVisitas.Properties.Resources.Deshacer;
+            _BLimpiarCont.Values.Text = resources.GetString("_BLimpiarCont.Values.Text");
+            _BLimpiarCont.Click += new System.EventHandler(_BLimpiarCont_Click);
             // 
             // _BEscanearDoc_Contratas
             // 

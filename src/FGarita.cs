@@ -235,8 +235,8 @@ namespace Modulo_GestionVisitas
         private KryptonDataGridViewTextBoxColumn Col_FechaPrevista;
         private KryptonDataGridViewTextBoxColumn Col_FechaInicio;
         private KryptonDataGridViewTextBoxColumn Col_FechaFin;
-        private KryptonButton kryptonButton1;
-        private KryptonButton kryptonButton2;
+        private KryptonButton _BLimpiarVis;
+        private KryptonButton _BLimpiarCont;
         private DataGridViewImageColumn Col_Vis_Tipo;
         private KryptonDataGridViewTextBoxColumn Col_Documento;
         private KryptonDataGridViewTextBoxColumn Col_Nombre;
