@@ -39,7 +39,7 @@ namespace Modulo_GestionVisitas
 
         private string _UltimaMatricula = "";
 
-        public List<NuevaFechaVisita> ID_Perfil = new List<NuevaFechaVisita>();
+        public List<NuevaFechaVisita> PerfilesTemporales = new List<NuevaFechaVisita>();
 
         private bool _PermitirActualizarCBConductor = true;
 
@@ -148,16 +148,16 @@ namespace Modulo_GestionVisitas
                 fila.Dispose();
             _FLVisitas.Controls.Clear();
 
-            if (ID_Perfil.Count > 0)
+            if (PerfilesTemporales.Count > 0)
             {
                 // The same list instance is shared by every visitor control, so it is cleared
                 // rather than replaced.
-                ID_Perfil.Clear();
+                PerfilesTemporales.Clear();
             }
             
             foreach (VIS_VisitaPersona bdPersona in MiEntidad.BDVisita.VIS_VisitaPersonas)
             {
-                var control = new ControlVisitaPersona(MiEntidad.DC, bdPersona, ID_Perfil);
+                var control = new ControlVisitaPersona(MiEntidad.DC, bdPersona, PerfilesTemporales);
                 control.NuevoVisitante += Control_NuevoVisitante;
                 control.NuevaFecha += Control_NuevaFechaVisita;
                 _FLVisitas.Controls.Add(control);
@@ -524,7 +524,7 @@ namespace Modulo_GestionVisitas
 
         private void _BAñadirVisitante_Click(object sender, EventArgs e)
         {
-            var control = new ControlVisitaPersona(MiEntidad.DC, new VIS_VisitaPersona(), ID_Perfil);
+            var control = new ControlVisitaPersona(MiEntidad.DC, new VIS_VisitaPersona(), PerfilesTemporales);
             control.NuevoVisitante += Control_NuevoVisitante;
             control.NuevaFecha += Control_NuevaFechaVisita;
             _FLVisitas.Controls.Add(control);
@@ -829,7 +829,7 @@ namespace Modulo_GestionVisitas
                 // found when the new row looks up the document.
                 MiEntidad.DC.Refresh(System.Data.Linq.RefreshMode.OverwriteCurrentValues);
 
-                var control = new ControlVisitaPersona(MiEntidad.DC, new VIS_VisitaPersona(), ID_Perfil);
+                var control = new ControlVisitaPersona(MiEntidad.DC, new VIS_VisitaPersona(), PerfilesTemporales);
                 control.NuevoVisitante += Control_NuevoVisitante;
                 control.NuevaFecha += Control_NuevaFechaVisita;
                 _FLVisitas.Controls.Add(control);

@@ -534,18 +534,18 @@ namespace Modulo_GestionVisitas
             {
               // If saving fails, the temporary profile created while the window was being edited
               // is removed so it does not remain orphaned.
-              if (entidad.ID_Perfil.Count > 0)
+              if (entidad.PerfilesTemporales.Count > 0)
               {
-                BorrarTemporales(entidad.ID_Perfil[0].idPerfil);
+                BorrarTemporales(entidad.PerfilesTemporales[0].idPerfil);
               }
             }
           }
           else //si dialogo no se acepta
           {
             // When the dialog is cancelled, the temporary profile is also discarded.
-            if (entidad.ID_Perfil.Count > 0)
+            if (entidad.PerfilesTemporales.Count > 0)
             {
-              BorrarTemporales(entidad.ID_Perfil[0].idPerfil);
+              BorrarTemporales(entidad.PerfilesTemporales[0].idPerfil);
             }
           }
         }

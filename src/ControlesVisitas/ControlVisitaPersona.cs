@@ -117,7 +117,7 @@ namespace Modulo_GestionVisitas.ControlesVisitas
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 
         public string Codigo { get; set; }
-        private List<NuevaFechaVisita> _ID_Perfil = new List<NuevaFechaVisita>();
+        private List<NuevaFechaVisita> _PerfilesTemporales = new List<NuevaFechaVisita>();
 
         public ControlVisitaPersona()
         {
@@ -126,14 +126,14 @@ namespace Modulo_GestionVisitas.ControlesVisitas
 
             _ENIF.Text = "";
         }
-        public ControlVisitaPersona(BDDataContext bd, VIS_VisitaPersona bdVisitaPersona, List<NuevaFechaVisita> IDPerfil)
+        public ControlVisitaPersona(BDDataContext bd, VIS_VisitaPersona bdVisitaPersona, List<NuevaFechaVisita> perfilesTemporales)
         {
             InitializeComponent();
             _BD = bd;
             _BDVisitaPersona = bdVisitaPersona;
             // The list is shared with the caller, so the Add and Clear calls made here are seen by
             // the code that passed it in.
-            _ID_Perfil = IDPerfil;
+            _PerfilesTemporales = perfilesTemporales;
             _ValoresValidez = new List<ParCombo>()
             {
                 new ParCombo ("Hasta entregar tarjeta", ValidezHastaEntregarTarjeta),
@@ -270,14 +270,14 @@ namespace Modulo_GestionVisitas.ControlesVisitas
                 if (_BDVisitaPersona.ACC_Perfil != null)
                 {
                     // A profile whose Temporal column holds true is temporal. It is recorded in
-                    // _ID_Perfil with the end already saved for the visitor (the current time if
+                    // _PerfilesTemporales with the end already saved for the visitor (the current time if
                     // none), and the expiry combo is locked.
                     if(_BD.ACC_Perfils.Where(x=>x.ID == _BDVisitaPersona.ACC_Perfil.ID).FirstOrDefault().Temporal == true)
                     {
                         NuevaFechaVisita Nuevo = new NuevaFechaVisita();
                         Nuevo.idPerfil = _BDVisitaPersona.ACC_Perfil.ID;
                         Nuevo.fechaHora = _BDVisitaPersona.ACC_HistoricoPerfilPersona?.FechaFin ?? DateTime.Now;
-                        _ID_Perfil.Add(Nuevo);
+                        _PerfilesTemporales.Add(Nuevo);
                         ActualizaControlesFechas(3);
                     }
                     else
@@ -304,7 +304,7 @@ namespace Modulo_GestionVisitas.ControlesVisitas
             if (_BDPerfiles != null)
                 _BDPerfiles.Clear();
             int PerfilTemporal = -1;
-            if (_ID_Perfil.Count == 0)
+            if (_PerfilesTemporales.Count == 0)
             {
                 if (_BDVisitaPersona.PAC_Persona.TRA_Trabajador != null)
                     _BDPerfiles = _BD.ACC_Perfils.Where(p => p.AsignableATrabajadores && !p.Temporal.GetValueOrDefault()).ToList();
@@ -330,17 +330,17 @@ namespace Modulo_GestionVisitas.ControlesVisitas
             }
             else
             {
-                // Only the first entry of _ID_Perfil is ever read; it is the temporary profile to
+                // Only the first entry of _PerfilesTemporales is ever read; it is the temporary profile to
                 // keep listed and selected.
-                PerfilTemporal = _ID_Perfil[0].idPerfil;
+                PerfilTemporal = _PerfilesTemporales[0].idPerfil;
 
                 if (_BDVisitaPersona.PAC_Persona.TRA_Trabajador != null)
-                    _BDPerfiles = _BD.ACC_Perfils.Where(p => p.AsignableATrabajadores && p.Temporal == false || p.ID == _ID_Perfil[0].idPerfil).OrderBy(o => o.ID).ToList();
+                    _BDPerfiles = _BD.ACC_Perfils.Where(p => p.AsignableATrabajadores && p.Temporal == false || p.ID == _PerfilesTemporales[0].idPerfil).OrderBy(o => o.ID).ToList();
 
                 else if (_BDVisitaPersona.PAC_Persona.CLI_Cliente != null)
-                    _BDPerfiles = _BD.ACC_Perfils.Where(p => p.AsignableAClientes && p.Temporal == false || p.ID == _ID_Perfil[0].idPerfil).OrderBy(o => o.ID).ToList();
+                    _BDPerfiles = _BD.ACC_Perfils.Where(p => p.AsignableAClientes && p.Temporal == false || p.ID == _PerfilesTemporales[0].idPerfil).OrderBy(o => o.ID).ToList();
                 else
-                    _BDPerfiles = _BD.ACC_Perfils.Where(p => p.AsignableAContactos && p.Temporal == false || p.ID == _ID_Perfil[0].idPerfil).OrderBy(o => o.ID).ToList();
+                    _BDPerfiles = _BD.ACC_Perfils.Where(p => p.AsignableAContactos && p.Temporal == false || p.ID == _PerfilesTemporales[0].idPerfil).OrderBy(o => o.ID).ToList();
 
                 _CBPerfil.DisplayMember = "Nombre";
                 _CBPerfil.ValueMember = "ID";
@@ -365,16 +365,16 @@ namespace Modulo_GestionVisitas.ControlesVisitas
                 _BDVisitaPersona.EliminarPerfil = -1;
             }
             
-            if (_ID_Perfil.Count > 0)
+            if (_PerfilesTemporales.Count > 0)
             {
                 
                 ActualizaControlesFechas(3);
                 // Selecting the temporary profile runs _CBPerfil_SelectedIndexChanged, which
                 // restores its stored date. The picker's value is then copied back into
-                // _ID_Perfil[0].
+                // _PerfilesTemporales[0].
                 _CBPerfil.SelectedValue = PerfilTemporal;
                 AsignarFechaPersona(_DTFechaFinVisita.Value);
-                _ID_Perfil[0].fechaHora = _DTFechaFinVisita.Value;
+                _PerfilesTemporales[0].fechaHora = _DTFechaFinVisita.Value;
             }
 
         }
@@ -649,15 +649,15 @@ namespace Modulo_GestionVisitas.ControlesVisitas
 
                                 }
                                 contexto.ACC_Perfils.InsertOnSubmit(Nuevo);
-                                // SubmitChanges fills Nuevo.ID with the generated key. _ID_Perfil
+                                // SubmitChanges fills Nuevo.ID with the generated key. _PerfilesTemporales
                                 // is then reset, so the new profile is the only entry and it
                                 // carries the picker's date.
                                 contexto.SubmitChanges();
-                                _ID_Perfil.Clear();
+                                _PerfilesTemporales.Clear();
                                 NuevaFechaVisita Nueva = new NuevaFechaVisita();
                                 Nueva.idPerfil = Nuevo.ID;
                                 Nueva.fechaHora = _DTFechaFinVisita.Value;
-                                _ID_Perfil.Add(Nueva);
+                                _PerfilesTemporales.Add(Nueva);
                             }
                         }
                         catch (Exception Excepcion)
@@ -668,7 +668,7 @@ namespace Modulo_GestionVisitas.ControlesVisitas
                     }
                 }
 
-                // With _ID_Perfil filled, the rebuilt list includes the new profile. If the dialog
+                // With _PerfilesTemporales filled, the rebuilt list includes the new profile. If the dialog
                 // was cancelled or nothing was chosen, the list is rebuilt with the create entry
                 // again.
                 ActualizarPerfilesPersona(true);
@@ -677,11 +677,11 @@ namespace Modulo_GestionVisitas.ControlesVisitas
 
             // When the selected profile is the temporary one, the expiry is locked and its stored
             // end date is restored to the picker and the access rows.
-            if (_ID_Perfil.Count > 0 && IDPerfil == _ID_Perfil[0].idPerfil)
+            if (_PerfilesTemporales.Count > 0 && IDPerfil == _PerfilesTemporales[0].idPerfil)
             {
                 ActualizaControlesFechas(3);
-                _DTFechaFinVisita.Value = _ID_Perfil[0].fechaHora;
-                AsignarFechaPersona(_ID_Perfil[0].fechaHora);
+                _DTFechaFinVisita.Value = _PerfilesTemporales[0].fechaHora;
+                AsignarFechaPersona(_PerfilesTemporales[0].fechaHora);
             }
         }
         ToolTip tt = new ToolTip();
@@ -778,12 +778,12 @@ namespace Modulo_GestionVisitas.ControlesVisitas
                 // idPerfil stays 0 when there is no temporary profile to report.
                 Nueva.idPerfil = 0;
                 Nueva.fechaHora = _DTFechaFinVisita.Value;
-                if (_ID_Perfil.Count > 0)
+                if (_PerfilesTemporales.Count > 0)
                 {
 
-                    _ID_Perfil[0].fechaHora = _DTFechaFinVisita.Value;
-                    Nueva.idPerfil = _ID_Perfil[0].idPerfil;
-                    Nueva.fechaHora = _ID_Perfil[0].fechaHora;
+                    _PerfilesTemporales[0].fechaHora = _DTFechaFinVisita.Value;
+                    Nueva.idPerfil = _PerfilesTemporales[0].idPerfil;
+                    Nueva.fechaHora = _PerfilesTemporales[0].fechaHora;
                 }
                 if (NuevaFecha != null)
                     NuevaFecha(this, Nueva);

@@ -275,7 +275,7 @@ namespace Modulo_GestionVisitas.Tests
             {
                 var v = (FEntidad_Visita)a.Contenedor.AbrirApartado(14001);
                 v.Cargar(id);
-                Assert.Empty(v.ID_Perfil);
+                Assert.Empty(v.PerfilesTemporales);
                 Assert.True(Anfitrion.Campo<ComboBox>(Usuario.Filas(v).Single(), "_CBCaducidad").Enabled);
             }
         }
