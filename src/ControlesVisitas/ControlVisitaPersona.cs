@@ -601,7 +601,7 @@ namespace Modulo_GestionVisitas.ControlesVisitas
 
                     // A profile is built only when the dialog was accepted and at least one
                     // resource was chosen.
-                    if (Formulario.RecursosSeleccionados.Count > 0 && Formulario.Mresult)
+                    if (Formulario.RecursosSeleccionados.Count > 0 && Formulario.Aceptado)
                     {
                         try
                         {

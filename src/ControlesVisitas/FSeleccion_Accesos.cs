@@ -21,7 +21,7 @@ namespace Modulo_GestionVisitas.ControlesVisitas
 		private BD.BDDataContext _DC;
 		private List<BD.PLA_TipoZona> _ListaTipoZona;
 		private List<BD.PLA_Zona> _ListaZonas;
-		public bool Mresult = false;
+		public bool Aceptado = false;
 
 		List<String> TipoRecursoLector = new List<string>();
 		ImageList _ListaImagenes;
@@ -792,7 +792,7 @@ namespace Modulo_GestionVisitas.ControlesVisitas
 		}
 
 		/// <summary>
-		/// Mresult is true only when the dialog closes with at least one reader chosen. Callers
+		/// Aceptado is true only when the dialog closes with at least one reader chosen. Callers
 		/// then read RecursosSeleccionados.
 		/// </summary>
 		private void _BAceptar_Click(object sender, EventArgs e)
@@ -801,7 +801,7 @@ namespace Modulo_GestionVisitas.ControlesVisitas
 			{
 				if (RecursosSeleccionados.Count > 0)
 				{
-					Mresult = true;
+					Aceptado = true;
 					Close();
 				}
 				else
