@@ -151,9 +151,9 @@ namespace Modulo_GestionVisitas.ControlesVisitas
 					}
 				}
 			}
-			catch (Exception ex2)
+			catch (Exception ex)
 			{
-				PGMessageBox.Avisar(ex2.Message, "Error Cacheando los Tipos de Recurso");
+				PGMessageBox.Avisar(ex.Message, "Error Cacheando los Tipos de Recurso");
 			}
 			finally
 			{
@@ -338,9 +338,9 @@ namespace Modulo_GestionVisitas.ControlesVisitas
 					(c, r) => new { c, r })
 					.ToList()
 					.Join(_DC.ACC_TipoRecursoLectors,
-					temp0 => temp0.r.IDTipoRecurso,
+					zonaRecurso => zonaRecurso.r.IDTipoRecurso,
 					rl => rl.IDTipoRecurso,
-					(temp0, rl) => temp0.c)
+					(zonaRecurso, rl) => zonaRecurso.c)
 					.ToList().Distinct(new ZonasComparer()).ToList();
 
 				CargaPadres(_ListaZonas);
@@ -410,9 +410,9 @@ namespace Modulo_GestionVisitas.ControlesVisitas
 				}
 
 			}
-			catch (Exception ex3)
+			catch (Exception ex)
 			{
-				PGMessageBox.Avisar(ex3.Message, "Error Cargando el Arbol de Zonas");
+				PGMessageBox.Avisar(ex.Message, "Error Cargando el Arbol de Zonas");
 			}
 			finally
 			{
@@ -450,9 +450,9 @@ namespace Modulo_GestionVisitas.ControlesVisitas
 				paVisordePlanos.Refresh();
 
 			}
-			catch (Exception ex2)
+			catch (Exception ex)
 			{
-				PGMessageBox.Avisar(ex2.Message, "Error Leyendo el Nodo");
+				PGMessageBox.Avisar(ex.Message, "Error Leyendo el Nodo");
 			}
 		}
 		#endregion
@@ -534,9 +534,9 @@ namespace Modulo_GestionVisitas.ControlesVisitas
 									objeto.AñadirHijo(icono);
 								}
 							}
-							catch (Exception ex2)
+							catch (Exception ex)
 							{
-								PGLog.LogError("CargaLectoresEnPlano Bucle recursos", ex2);
+								PGLog.LogError("CargaLectoresEnPlano Bucle recursos", ex);
 							}
 						}
 					}
@@ -544,9 +544,9 @@ namespace Modulo_GestionVisitas.ControlesVisitas
 				paVisordePlanos.ControlEscena.ContinuarRepintado();
 				paVisordePlanos.ControlEscena.Refresh();
 			}
-			catch (Exception ex3)
+			catch (Exception ex)
 			{
-				PGMessageBox.Avisar(ex3.Message, "Error Cargando recursos en el plano");
+				PGMessageBox.Avisar(ex.Message, "Error Cargando recursos en el plano");
 			}
 			finally
 			{
@@ -615,9 +615,9 @@ namespace Modulo_GestionVisitas.ControlesVisitas
 					}
 				}
 			}
-			catch (Exception ex2)
+			catch (Exception ex)
 			{
-				PGMessageBox.Avisar(ex2.Message, "Error Cargando los Recursos");
+				PGMessageBox.Avisar(ex.Message, "Error Cargando los Recursos");
 			}
 			finally
 			{
@@ -809,9 +809,9 @@ namespace Modulo_GestionVisitas.ControlesVisitas
 					PGMessageBox.Avisar("No ha seleccionado nigun recurso", "Aviso");
 				}
 			}
-			catch (Exception ex2)
+			catch (Exception ex)
 			{
-				PGLog.LogError("_BAceptar_Click", ex2);
+				PGLog.LogError("_BAceptar_Click", ex);
 			}
 		}
 
@@ -962,9 +962,9 @@ namespace Modulo_GestionVisitas.ControlesVisitas
 				DesSeleccionaRecurso(id);
 				pgGridAccesos.Rows.RemoveAt(pgGridAccesos.SelectedRows[0].Index);
 			}
-			catch (Exception ex2)
+			catch (Exception ex)
 			{
-				PGMessageBox.Avisar(ex2.Message, "Error Eliminando el Recurso");
+				PGMessageBox.Avisar(ex.Message, "Error Eliminando el Recurso");
 			}
 		}
 
