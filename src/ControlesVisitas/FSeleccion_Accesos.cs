@@ -212,9 +212,7 @@ namespace Modulo_GestionVisitas.ControlesVisitas
 					if (row.Cells["ID_Recurso"].Value.ToString() == ID)
 					{
 						pgGridRecursos.Rows[row.Index].Cells["Seleccionado"].Value = true;
-						Color col = new Color();
-						col = Color.FromArgb(194, 217, 240);
-						pgGridRecursos.Rows[row.Index].DefaultCellStyle.BackColor = col;
+						pgGridRecursos.Rows[row.Index].DefaultCellStyle.BackColor = Color.FromArgb(194, 217, 240);
 						break;
 					}
 				}
@@ -402,7 +400,7 @@ namespace Modulo_GestionVisitas.ControlesVisitas
 				pgArbolZonas.ListaNodosDragDropProhibido = new List<object>();
 				// The zone with ID -2 goes on the drag-and-drop exclusion list. If that zone is
 				// not in _ListaZonas, FirstOrDefault adds a null entry instead.
-				pgArbolZonas.ListaNodosDragDropProhibido.Add((_ListaZonas).FirstOrDefault(x => x.ID == -2));
+				pgArbolZonas.ListaNodosDragDropProhibido.Add(_ListaZonas.FirstOrDefault(x => x.ID == -2));
 
 				if (pgArbolZonas.NodoSeleccionado == null)
 				{
@@ -974,7 +972,7 @@ namespace Modulo_GestionVisitas.ControlesVisitas
 			{
 				using (BD.BDDataContext BDc = new BD.BDDataContext())
 				{
-					Configuracion_ModuloVisitas claseconfiguracion = (Configuracion_ModuloVisitas)BDc.PGT_Modulos.First((BD.PGT_Modulo x) => x.ID == 14000).LeerConfiguracion();
+					Configuracion_ModuloVisitas claseconfiguracion = (Configuracion_ModuloVisitas)BDc.PGT_Modulos.First(x => x.ID == 14000).LeerConfiguracion();
 					if (claseconfiguracion == null)
 					{
 						claseconfiguracion = new Configuracion_ModuloVisitas();
