@@ -425,13 +425,13 @@ namespace Modulo_GestionVisitas
         /// Pushes a date chosen in one row to every row. Children that are not ControlVisitaPersona
         /// make the cast null, and the resulting exception is swallowed.
         /// </summary>
-        void Control_NuevaFechaVisita(object sender, NuevaFechaVisita visitante)
+        void Control_NuevaFechaVisita(object sender, NuevaFechaVisita fecha)
         {
             foreach (Control panel in _FLVisitas.Controls)
             {
                 try
                 {
-                    (panel as ControlVisitaPersona).EstablecerFecha(visitante.fechaHora);
+                    (panel as ControlVisitaPersona).EstablecerFecha(fecha.fechaHora);
                 }
                 catch { }
             }
@@ -508,8 +508,8 @@ namespace Modulo_GestionVisitas
             }
 
             // Valor holds the contact person's ID, which is parsed as an int.
-            var pModulo = MiEntidad.DC.PAC_Personas.FirstOrDefault(p => p.ID == int.Parse(cPersonaContacto.Valor.ToString()));
-            cPersonaContacto.TextoBoton = pModulo.NombreCompleto;
+            var personaContacto = MiEntidad.DC.PAC_Personas.FirstOrDefault(p => p.ID == int.Parse(cPersonaContacto.Valor.ToString()));
+            cPersonaContacto.TextoBoton = personaContacto.NombreCompleto;
         }
 
         void CPersonaContacto_Click(object sender, CampoBoton campo, EventArgs e)
@@ -868,7 +868,7 @@ namespace Modulo_GestionVisitas
             {
                 var pt = evento as PasoTarjeta;
 
-                if (((this.ContenedorCliente as PGFContenedorCliente).IDEntidadActivo) != MiEntidad.BDVisita.ID)
+                if (this.ContenedorCliente.IDEntidadActivo != MiEntidad.BDVisita.ID)
                     return;
 
                 if (!Utils.PasoTarjeta(pt,MiEntidad.DC))
