@@ -67,11 +67,10 @@ namespace Modulo_GestionVisitas
                     var RD = new RecursoDevuelto();
                     RD.Nombre = BDPersona.NombreCompleto + " - " + BDRecurso.REC_TipoRecurso.Nombre + " - " + BDRecurso.Nombre;
                     RD.BDRecurso = BDRecurso;
-                    if (BDRecurso.IDTipoRecurso == -2)
+                    if (BDRecurso.IDTipoRecurso == (int)TipoRecurso.Tarjeta)
                     {
-                        var BDSerie = BDRecurso.LeerConfiguracion();
-                        var XMLD = (object)BDSerie as PAComun.ConfiguracionRecursosXML.Dispositivo_RFID;
-                        RD.Codigo = XMLD.CodigoRFID;
+                        var dispositivoRFID = BDRecurso.LeerConfiguracion() as PAComun.ConfiguracionRecursosXML.Dispositivo_RFID;
+                        RD.Codigo = dispositivoRFID.CodigoRFID;
                     }
                     _RecursosDevueltos.Add(RD);
                 }
