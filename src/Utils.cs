@@ -47,7 +47,7 @@ namespace Modulo_GestionVisitas
             REC_Recurso t;
             // Resource type -2 is the card type used throughout this method; a visitor without one
             // gets the simple confirm-and-assign path.
-            if (visita.REC_Recursos.Count(x => x.IDTipoRecurso == -2) == 0)
+            if (visita.REC_Recursos.Count(x => x.IDTipoRecurso == (int)TipoRecurso.Tarjeta) == 0)
             {
                 if (!PGMessageBox.Preguntar(string.Format("Va a asignar la tarjeta {0} a {1}. ¿Desea continuar?", e.CodigoTarjeta, visita.NombreCompleto)))
                 {
@@ -57,7 +57,7 @@ namespace Modulo_GestionVisitas
             }
             else
             {
-                VREC_CodigoRecurso vTarjeta = DC.VREC_CodigoRecursos.FirstOrDefault(x => x.Codigo == e.CodigoTarjeta && x.IDTipoRecurso == -2);
+                VREC_CodigoRecurso vTarjeta = DC.VREC_CodigoRecursos.FirstOrDefault(x => x.Codigo == e.CodigoTarjeta && x.IDTipoRecurso == (int)TipoRecurso.Tarjeta);
                 if (vTarjeta == null) {
                     t = CreacionRecursos.CrearRecursoTarjeta(e.CodigoTarjeta);
                 } else {
@@ -90,7 +90,7 @@ namespace Modulo_GestionVisitas
                 }
                 if (opcion == 2)
                 {
-                    AsignacionRecurso.LiberarTodosRecursosDeUnTipo(visita, -2, true);
+                    AsignacionRecurso.LiberarTodosRecursosDeUnTipo(visita, (int)TipoRecurso.Tarjeta, true);
                 }
                 // Both branches end with the same call, using the code that was read rather than
                 // the looked-up t.
