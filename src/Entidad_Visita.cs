@@ -124,18 +124,18 @@ namespace Modulo_GestionVisitas
                 // enrolment record; a visitor without a profile gets none.
                 if(vp.ACC_Perfil != null && vp.ACC_Perfil.ACC_Perfil_Recursos.Any(x => x.REC_Recurso.IDTipoRecurso == -602))
                 {
-                    var bdPfrace = DC.ZK_ProfaceX_Personas.FirstOrDefault(x => x.IDPersona == vp.IDPersona);
+                    var bdProface = DC.ZK_ProfaceX_Personas.FirstOrDefault(x => x.IDPersona == vp.IDPersona);
                     // An existing record for the person is left untouched, so saving a visit again
                     // never creates duplicates or resets the person's settings.
-                    if (bdPfrace == null)
+                    if (bdProface == null)
                     {
-                        bdPfrace = new ZK_ProfaceX_Persona();
-                        bdPfrace.PAC_Persona = vp.PAC_Persona;
-                        bdPfrace.EsAdministrador = false;
-                        bdPfrace.UsaCara = true;
-                        bdPfrace.UsaPalma = true;
-                        bdPfrace.UsaPassword = true;
-                        DC.ZK_ProfaceX_Personas.InsertOnSubmit(bdPfrace);
+                        bdProface = new ZK_ProfaceX_Persona();
+                        bdProface.PAC_Persona = vp.PAC_Persona;
+                        bdProface.EsAdministrador = false;
+                        bdProface.UsaCara = true;
+                        bdProface.UsaPalma = true;
+                        bdProface.UsaPassword = true;
+                        DC.ZK_ProfaceX_Personas.InsertOnSubmit(bdProface);
                     }
                 }
             }
