@@ -64,17 +64,17 @@ namespace Modulo_GestionVisitas
             if (BDVisita.VIS_Vehiculo != null)
             {
                 _BDUCRVehiculo = DC.REC_Recursos.FirstOrDefault(r => r.IDVehiculo == BDVisita.VIS_Vehiculo.ID
-                 && r.IDTipoRecurso == -3);
+                 && r.IDTipoRecurso == (int)PAComun.TipoRecurso.UCR);
                 _BDTAGVehiculo= DC.REC_Recursos.FirstOrDefault(r => r.IDVehiculo == BDVisita.VIS_Vehiculo.ID
-                 && r.IDTipoRecurso == -31);
+                 && r.IDTipoRecurso == (int)PAComun.TipoRecurso.TAG);
                 if (BDVisita.VIS_Vehiculo.PAC_Persona != null)
                 {
                     _BDUCRConductor = DC.REC_Recursos.FirstOrDefault
                         (r => r.IDPersona == BDVisita.VIS_Vehiculo.PAC_Persona.ID
-                 && r.IDTipoRecurso == -3);
+                 && r.IDTipoRecurso == (int)PAComun.TipoRecurso.UCR);
                     _BDTAGConductor = DC.REC_Recursos.FirstOrDefault
                         (r => r.IDPersona == BDVisita.VIS_Vehiculo.PAC_Persona.ID
-                 && r.IDTipoRecurso == -31);
+                 && r.IDTipoRecurso == (int)PAComun.TipoRecurso.TAG);
                 }
             }
         }
