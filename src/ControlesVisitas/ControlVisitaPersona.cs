@@ -359,10 +359,10 @@ namespace Modulo_GestionVisitas.ControlesVisitas
             else
             {
                 _CBPerfil.SelectedIndex = -1;
-                // -1 equals ValidezHastaEntregarTarjeta, so this selects "Hasta entregar tarjeta"
-                // and stores it as the visit's default expiry rather than leaving the combo empty.
-                _CBCaducidad.SelectedValue = -1;
-                _BDVisitaPersona.EliminarPerfil = -1;
+                // This selects "Hasta entregar tarjeta" and stores it as the visit's default expiry
+                // rather than leaving the combo empty.
+                _CBCaducidad.SelectedValue = ValidezHastaEntregarTarjeta;
+                _BDVisitaPersona.EliminarPerfil = ValidezHastaEntregarTarjeta;
             }
             
             if (_PerfilesTemporales.Count > 0)
