@@ -448,10 +448,9 @@ namespace Modulo_GestionVisitas.ControlesVisitas
         {
             // Exact match on the trimmed document; if several people share it, the first row
             // returned is used.
-            PAC_Persona p = _BD.PAC_Personas.
+            return _BD.PAC_Personas.
                 Where(p1 => p1.Documento == nif.Trim()).
                 FirstOrDefault();
-            return p;
         }
 
         public delegate void Delegate_NuevoVisitante(object sender, VIS_VisitaPersona visitante);
