@@ -49,8 +49,8 @@ namespace Modulo_GestionVisitas
             this._Header.StateCommon.HeaderPrimary.Content.LongText.MultiLineH = ComponentFactory.Krypton.Toolkit.PaletteRelativeAlign.Near;
             this._Header.StateCommon.HeaderPrimary.Content.LongText.TextH = ComponentFactory.Krypton.Toolkit.PaletteRelativeAlign.Near;
             this._Header.StateCommon.HeaderPrimary.Content.LongText.TextV = ComponentFactory.Krypton.Toolkit.PaletteRelativeAlign.Far;
-            this._Header.ValuesPrimary.Description = resources.GetString("kryptonHeaderGroup1.ValuesPrimary.Description");
-            this._Header.ValuesPrimary.Heading = resources.GetString("kryptonHeaderGroup1.ValuesPrimary.Heading");
+            this._Header.ValuesPrimary.Description = resources.GetString("_Header.ValuesPrimary.Description");
+            this._Header.ValuesPrimary.Heading = resources.GetString("_Header.ValuesPrimary.Heading");
             this._Header.ValuesPrimary.Image = null;
             // 
             // kryptonPanel1
